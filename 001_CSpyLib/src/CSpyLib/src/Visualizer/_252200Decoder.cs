@@ -1,0 +1,19 @@
+using ImGuiNET;
+using Util;
+
+namespace DISSpy
+{
+    public static class _252200Decoder
+    {
+        public static void initialize()
+        {
+            VisualizerFactory.addAttRecordVisualizer(252200, visualize);
+        }
+
+        public static void visualize(byte[] bytes)
+        {
+            ImGui.Text("Type: VRF Object Data Version");
+            ImGuiExt.Text("Value: {0}", bytes[0]);
+        }
+    }
+}

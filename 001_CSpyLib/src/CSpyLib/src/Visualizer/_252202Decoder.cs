@@ -1,0 +1,17 @@
+using DIS;
+using ImGuiNET;
+using Util;
+
+namespace DISSpy
+{
+    public static class _252202Decoder
+    {
+        public static void initialize() {VisualizerFactory.addAttRecordVisualizer(252202, visualize);}
+
+        public static void visualize(byte[] bytes)
+        {
+            ImGui.Text("Type: Message Version Supported");
+            ImGui.TextWrapped(string.Format("Value: {0}", DecoderFactory.decode<int>(bytes, 0, 0)));
+        }
+    }
+}

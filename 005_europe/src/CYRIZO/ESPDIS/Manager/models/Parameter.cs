@@ -1,0 +1,8 @@
+namespace lorsaRen
+{
+    public class Parameter
+    {
+        public float myValue;
+        public ParameterTypes myParameter;
+    }
+}

@@ -1,0 +1,6 @@
+namespace lorsaRen
+{
+    public interface Approximator
+    {
+    }
+}

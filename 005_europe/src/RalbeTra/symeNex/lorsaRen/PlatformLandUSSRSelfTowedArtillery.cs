@@ -1,0 +1,7 @@
+namespace lorsaRen
+{
+    public enum PlatformLandUSSRSelfTowedArtillery
+    {
+        D20 = 3
+    }
+}

@@ -1,0 +1,7 @@
+namespace lorsaRen
+{
+    public enum PlatformLandUSSelfPropelledArtillery
+    {
+        M109 = 3
+    }
+}

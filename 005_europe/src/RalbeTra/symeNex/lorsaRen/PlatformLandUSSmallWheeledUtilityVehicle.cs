@@ -1,0 +1,8 @@
+namespace lorsaRen
+{
+    public enum PlatformLandUSSmallWheeledUtilityVehicle
+    {
+        USCivilianCar = 0,
+        HMMWV = 1
+    }
+}

@@ -1,0 +1,7 @@
+namespace lorsaRen
+{
+    public enum PlatformLandUSTank
+    {
+        M1 = 1
+    }
+}

@@ -1,0 +1,7 @@
+namespace lorsaRen
+{
+    public enum PlatformSubsurfaceUSStrategicMissleSubmarine
+    {
+        SBBNOhio = 1
+    }
+}

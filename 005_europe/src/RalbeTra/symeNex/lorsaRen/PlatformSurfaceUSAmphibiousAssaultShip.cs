@@ -1,0 +1,7 @@
+namespace lorsaRen
+{
+    public enum PlatformSurfaceUSAmphibiousAssaultShip
+    {
+        TarawaClass = 1
+    }
+}

@@ -1,0 +1,7 @@
+namespace lorsaRen
+{
+    public enum PlatformSurfaceUSCarrier
+    {
+        CV59 = 4
+    }
+}

@@ -1,0 +1,7 @@
+namespace lorsaRen
+{
+    public enum PlatformSurfaceUSGuidedMissleCruiser
+    {
+        TiconderogaClass = 0
+    }
+}

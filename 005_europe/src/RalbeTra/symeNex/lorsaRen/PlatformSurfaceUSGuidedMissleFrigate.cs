@@ -1,0 +1,7 @@
+namespace lorsaRen
+{
+    public enum PlatformSurfaceUSGuidedMissleFrigate
+    {
+        FFG7 = 1
+    }
+}

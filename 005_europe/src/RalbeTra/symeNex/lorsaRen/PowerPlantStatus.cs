@@ -1,0 +1,8 @@
+namespace lorsaRen
+{
+    public enum PowerPlantStatus
+    {
+        OFF = 0,
+        ON = 1,
+    }
+}

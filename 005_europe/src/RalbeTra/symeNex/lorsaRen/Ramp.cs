@@ -1,0 +1,8 @@
+namespace lorsaRen
+{
+    public enum Ramp
+    {
+        UP = 0,
+        DOWN = 1
+    }
+}

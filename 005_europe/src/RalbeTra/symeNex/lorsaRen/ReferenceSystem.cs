@@ -1,0 +1,8 @@
+namespace lorsaRen
+{
+    public enum ReferenceSystem
+    {
+        WORLDCOORD = 1,
+        ENTITYCOORD = 2
+    }
+}

@@ -1,0 +1,7 @@
+namespace lorsaRen
+{
+    public enum SA10Specific
+    {
+        SpecificSA10 = 1
+    }
+}

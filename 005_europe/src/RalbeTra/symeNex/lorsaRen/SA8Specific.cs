@@ -1,0 +1,7 @@
+namespace lorsaRen
+{
+    public enum SA8Specific
+    {
+        SpecificSA8 = 1
+    }
+}

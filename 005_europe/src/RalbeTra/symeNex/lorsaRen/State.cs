@@ -1,0 +1,8 @@
+namespace lorsaRen
+{
+    public enum State
+    {
+        ACTIVE = 0,
+        DEACTIVATED = 1
+    }
+}

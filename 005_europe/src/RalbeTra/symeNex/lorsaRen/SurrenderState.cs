@@ -1,0 +1,8 @@
+namespace lorsaRen
+{
+    public enum SurrenderState
+    {
+        NOT_SURRENDERED = 0,
+        SURRENDERED = 1
+    }
+}

@@ -1,0 +1,8 @@
+namespace lorsaRen
+{
+    public enum SyncState
+    {
+        COURSE = 1,
+        FINE = 2
+    }
+}

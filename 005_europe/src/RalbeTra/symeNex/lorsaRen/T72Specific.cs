@@ -1,0 +1,7 @@
+namespace lorsaRen
+{
+    public enum T72Specific
+    {
+        BasicT72 = 1
+    }
+}

@@ -1,0 +1,8 @@
+namespace lorsaRen
+{
+    public enum TrackingJamming
+    {
+        NotTrackingAllTargets = 0,
+        TrackingAllTargets = 1
+    }
+}

@@ -1,0 +1,8 @@
+namespace lorsaRen
+{
+    public enum TransmitTerminalPrimaryMode
+    {
+        NTR = 0,
+        JTIDS = 1
+    }
+}

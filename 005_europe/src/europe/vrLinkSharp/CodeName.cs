@@ -1,0 +1,5 @@
+namespace lorsaRen {
+    public enum CodeName {
+        OTHER = 0
+    }
+}

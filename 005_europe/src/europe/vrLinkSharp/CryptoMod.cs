@@ -1,0 +1,6 @@
+namespace lorsaRen {
+    public enum CryptoMode {
+        BASEBAND = 0,
+        DIPHASE = 1
+    }
+}

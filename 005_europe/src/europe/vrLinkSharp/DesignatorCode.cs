@@ -1,0 +1,5 @@
+namespace lorsaRen {
+    public enum DesignatorCode {
+        OTHER = 0
+    }
+}

@@ -1,0 +1,6 @@
+namespace lorsaRen {
+    public enum EmissionPduType {
+        StateUpdate     =   0,
+        ChangeDataUpdate =  1
+    }
+}

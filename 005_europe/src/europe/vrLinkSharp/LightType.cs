@@ -1,0 +1,38 @@
+namespace lorsaRen {
+    public enum LightType    {
+        LIGHTS                  =   12,
+        // '12' Lights,
+        HEAD_LIGHTS              =   12,
+        // '12' Head-Lights,
+        FLASH_LIGHTS             =   12,
+        // '12' Flash-Lights,
+        LANDING_LIGHTS           =   12,
+        // '12' Landing-Lights,
+        RUNNING_LIGHTS           =   12,
+        // '12' Running-Lights,
+        TAIL_LIGHTS              =   13,
+        // '13' Tail-Lights,
+        NAVIGATION_LIGHTS        =   13,
+        // '13' Navigation-Lights,
+        ANTI_COLLISION_LIGHTS    =   14,
+        // '14' Anti-Collision-Lights,
+        BRAKE_LIGHTS             =   14,
+        // '14' Brake-Lights,
+        FORMATION_LIGHTS         =   24,
+        // '24' Formation-Lights,
+        BLACK_OUT_LIGHTS         =   26,
+        // '26' Black-Out-Lights,
+        BLACK_OUT_BRAKE_LIGHTS   =   27,
+        // '27' Black-Out-Brake-Lights,
+        SPOT_LIGHTS              =   28,
+        // '28' Spot-Lights,
+        EXTERIOR_LIGHTS          =   28,
+        // '28' Exterior-Lights,
+        EXTERNAL_LIGHTS          =   28,
+        // '28' External-Lights,
+        INTERIOR_LIGHTS          =   29,
+        // '29' Interior-Lights,
+        INTERNAL_LIGHTS          =   29
+        // '29' Internal-Lights
+    }
+}

@@ -1,0 +1,6 @@
+namespace lorsaRen {
+    public enum ModulationDetailCarrierPhaseShiftType
+    {
+        OTHER = 0
+    }
+}

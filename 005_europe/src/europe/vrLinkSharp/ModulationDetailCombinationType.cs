@@ -1,0 +1,7 @@
+namespace lorsaRen
+{
+    public enum ModulationDetailCombinationType {
+        OTHER = 0,
+        AMPLITUDE_ANGLE_PULSE = 1
+    }
+}

@@ -1,0 +1,6 @@
+namespace lorsaRen;
+
+public enum AH1WSpecific
+{
+    SpecificAH1W = 10
+};

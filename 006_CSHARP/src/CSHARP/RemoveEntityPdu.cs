@@ -1,0 +1,12 @@
+namespace DIS
+{
+    public class RemoveEntityPdu : Pdu
+    {
+        public static Pdu create(Datagram d)
+        {
+            return new RemoveEntityPdu(d);
+        }
+
+        public RemoveEntityPdu(Datagram d): base(d) {}
+    }
+}

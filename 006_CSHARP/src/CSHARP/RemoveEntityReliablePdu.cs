@@ -1,0 +1,12 @@
+namespace DIS
+{
+    public class RemoveEntityReliablePdu : Pdu
+    {
+        public static Pdu create(Datagram d)
+        {
+            return new RemoveEntityReliablePdu(d);
+        }
+
+        public RemoveEntityReliablePdu(Datagram d): base(d) {}
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace DIS
+{
+    public class ByteArrayDecoder : Decoder
+    {
+        public ByteArrayDecoder()
+        { }
+
+        public override object decode(Span<byte> d, int pos, int len = 0)
+        {
+            var slice = d.Slice(pos, len);
+            byte[] ret = slice.ToArray();
+            return ret;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace DIS
+{
+    public class SilentEntitySystem
+    {
+        public int size
+        {
+            get { throw new System.NotSupportedException("Linked away"); }
+        }
+
+    }
+}
