@@ -29,6 +29,7 @@ namespace DIS
             addDecoder(typeof(TaitBryan).Name, new TaitBryanDecoder());
             addDecoder(typeof(ModulationType).Name, new ModulationDecoder());
             addDecoder(typeof(byte[]).Name, new ByteArrayDecoder());
+            addDecoder(typeof(SilentEntitySystem).Name, new SilentEntitySystemDecoder());
 
         }
 

@@ -1,0 +1,33 @@
+using System;
+
+namespace Util
+{
+    /// <summary>
+    /// A BinaryReader that reads multi-byte values big-endian (network order)
+    /// </summary>
+    public class BigEndianBinaryReader : System.IO.BinaryReader
+    {
+        public BigEndianBinaryReader(System.IO.Stream s) : base(s)
+        { }
+
+        public override ushort ReadUInt16()
+        {
+            return BigEndianConverter.ReadUInt16(ReadBytes(2), 0);
+        }
+
+        public override short ReadInt16()
+        {
+            return BigEndianConverter.ReadInt16(ReadBytes(2), 0);
+        }
+
+        public override uint ReadUInt32()
+        {
+            return BigEndianConverter.ReadUInt32(ReadBytes(4), 0);
+        }
+
+        public override int ReadInt32()
+        {
+            return BigEndianConverter.ReadInt32(ReadBytes(4), 0);
+        }
+    }
+}
