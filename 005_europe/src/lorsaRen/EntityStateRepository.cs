@@ -842,7 +842,7 @@ namespace lorsaRen
 
             rv.timeStamp = this.timeStamp;
             rv.id = this.id;
-            rv.entityIdentifier = this.entityId;
+            rv.entityIdentifier = this.entityIdentifier;
             rv.type = this.type;
             rv.guise = this.guise;
             rv.worldPosition = this.worldPosition;

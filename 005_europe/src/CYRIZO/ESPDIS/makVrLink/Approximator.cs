@@ -1,6 +1,6 @@
 namespace lorsaRen
 {
-    public interface Approximator
+    public partial interface Approximator
     {
     }
 }

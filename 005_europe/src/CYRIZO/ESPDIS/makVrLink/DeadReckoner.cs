@@ -261,7 +261,7 @@ namespace lorsaRen
         {
             myBodyToGeocAtTimeOfValidity = deadReckonedBodyToGeoc(curTime);
             myTimeOfLastOrientationValidity = curTime;
-            myDRRVec = MathHelper.directedRotRateFromVec(bodyRates, myDRRTheta);
+            myDRRVec = MathHelper.directedRotRateFromVec(bodyRates, out myDRRTheta);
             myDRBodyToGeocTime = -1;
             myDREulerTime = -1;
             myRotVel = bodyRates;
