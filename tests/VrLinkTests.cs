@@ -12,10 +12,10 @@ namespace Tests
             return new ExerciseConnection(new DisExerciseConnectionInitializer { port = port });
         }
 
-        // drains the connection until the condition holds (or 5 s pass)
-        public static bool drainUntil(ExerciseConnection conn, Func<bool> condition)
+        // drains the connection until the condition holds (or the time passes)
+        public static bool drainUntil(ExerciseConnection conn, Func<bool> condition, double seconds = 5)
         {
-            DateTime end = DateTime.Now.AddSeconds(5);
+            DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!condition() && DateTime.Now < end)
                 conn.drainInput(0.02);
             return condition();

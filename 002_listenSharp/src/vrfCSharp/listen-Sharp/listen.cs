@@ -38,7 +38,7 @@ namespace listen_Sharp {
         return; // Error messages already printed
       }
       ///////// Set application specific default information here ///////////////
-      if (initMore.exConnInit.connectionType == ExerciseConnection.ConnectionType.DISSocket) {
+      if (initMore.exConnInit.connectionType == ExerciseConnection.ConnectionType.DIS) {
         // DIS protocol version to use
         DisExerciseConnectionInitializer disInit = (DisExerciseConnectionInitializer)initMore.exConnInit;
         disInit.disVersion = 7;
@@ -47,12 +47,12 @@ namespace listen_Sharp {
         hla13Init.rprVersion = 2.0; // RPR FOM version to use
         hla13Init.federationName = "MAK-ONE-2025";
         hla13Init.fedFilename = "MAK-RPR2-1-10.fed";
-      } else if (initMore.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA16) {
+      } else if (initMore.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA1516) {
         Hla1516ExerciseConnectionInitializer hla16Init = (Hla1516ExerciseConnectionInitializer)initMore.exConnInit;
         hla16Init.rprVersion = 2.0; // RPR FOM version to use
         hla16Init.federationName = "MAK-ONE-2025";
         hla16Init.fedFilename = "MAK-RPR2-1-10.xml";
-      } else if (initMore.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA16E) {
+      } else if (initMore.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA1516E) {
         Hla1516eExerciseConnectionInitializer hla16eInit = (Hla1516eExerciseConnectionInitializer)initMore.exConnInit;
         hla16eInit.rprVersion = 2.0;
         hla16eInit.federationName = "MAK-ONE-2025";

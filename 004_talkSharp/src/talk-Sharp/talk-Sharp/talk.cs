@@ -19,26 +19,26 @@ namespace talk_Sharp
             if (appInit.connectionParseFail)
                 return;
 
-            if( appInit.exConnInit.connectionType == ExerciseConnection.ConnectionType.dis)
+            if( appInit.exConnInit.connectionType == ExerciseConnection.ConnectionType.DIS)
             {
                 DisExerciseConnectionInitializer di = (DisExerciseConnectionInitializer)appInit.exConnInit;
                 di.disVersion = 7;
             }
-            else if (appInit.exConnInit.connectionType == ExerciseConnection.ConnectionType.hla13)
+            else if (appInit.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA13)
             {
                 Hla13ExerciseConnectionInitializer hi = (Hla13ExerciseConnectionInitializer)appInit.exConnInit;
                 hi.rprVersion = 2.0;
                 hi.federationName = "MAK-ONE-2025";
                 hi.fedFilename = "MAK-RPR2-1-10.fed";
             }
-            else if (appInit.exConnInit.connectionType == ExerciseConnection.ConnectionType.hla1516)
+            else if (appInit.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA1516)
             {
                 Hla1516ExerciseConnectionInitializer hi = (Hla1516ExerciseConnectionInitializer)appInit.exConnInit;
                 hi.rprVersion = 2.0;
                 hi.federationName = "MAK-ONE-2025";
                 hi.fedFilename = "MAK-RPR2-1-10.xml";
             }
-            else if (appInit.exConnInit.connectionType == ExerciseConnection.ConnectionType.hla1516e)
+            else if (appInit.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA1516E)
             {
                 Hla1516eExerciseConnectionInitializer hi = (Hla1516eExerciseConnectionInitializer)appInit.exConnInit;
                 hi.rprVersion = 2.0;
@@ -65,7 +65,7 @@ namespace talk_Sharp
                     "RPR-MAK_Experimental_IFF-4.xml", } );
                 hi.fomModules = mods;
             }
-            else if (appInit.exConnInit.connectionType == ExerciseConnection.ConnectionType.hla4)
+            else if (appInit.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA4)
             {
                 Hla4ExerciseConnectionInitializer hi = (Hla4ExerciseConnectionInitializer)appInit.exConnInit;
                 hi.rprVersion = 2.0;
@@ -111,7 +111,7 @@ namespace talk_Sharp
             CoordinateTransform enuToTopo = new CoordinateTransform();
             double originLat = MathHelper.DegreesToRadians(35.69976);
             double originLong = MathHelper.DegreesToRadians(-121.326577);
-            enuToTopo = CoordinateTransform.geocToTopoTransform(originLat, originLong);
+            enuToTopo = CoordinateTransform.inverse(CoordinateTransform.geocToTopoTransform(originLat, originLong));
 
             esr.markingText = "VR-Link";
             esr.worldOrientation = enuToTopo.eulerTrans( new TaitBryan(0.0,0.0,0.0) );
