@@ -1,5 +1,6 @@
 using System;
 using lorsaRen;
+using ArtPartList = System.Collections.Generic.List<lorsaRen.ArtPart>;
 
 namespace f18 {
     public class VehicleSim {
@@ -174,11 +175,11 @@ namespace f18 {
             myESR.type = type;
             myESR.guise = type;
             myESR.markingText = markings;
-            myESR.forceType = ForceType.Friendly;
+            myESR.forceType = ForceType.FRIENDLY;
             myESR.algorithm = (DeadReckonTypes)alg;
             myESR.id = id;
 
-            myCoordTrans = CoordinateTransform.geocToTopoTransform(refLat, refLon);
+            myCoordTrans = CoordinateTransform.inverse(CoordinateTransform.geocToTopoTransform(refLat, refLon));
             myRel = rel;
             myFire = null;
             myDetonateTime = 0.0;
@@ -249,8 +250,8 @@ namespace f18 {
             if (myHaveArtParts) {
                 ArtPartList parts = myESR.articulatedParts;
 
-                ArtPart turret = myESR.getArticulatedPart(ArtPartType.PRIMARY_TURRET_1);
-                ArtPart gun = myESR.getArticulatedPart(ArtPartType.PRIMARY_GUN_1);
+                ArtPart turret = myESR.getArticulatedPart(ArtPartType.PrimaryTurret1);
+                ArtPart gun = myESR.getArticulatedPart(ArtPartType.PrimaryGun1);
                 gun.myAttachedTo = turret.myId;
             }
         }
@@ -272,13 +273,13 @@ namespace f18 {
 
             if (myHaveArtParts) {
                 moveArtParts(dt); // updates turret azimuth and gun elevation values
-                myESR.getArticulatedPart(ArtPartType.PRIMARY_TURRET_1).setParameter(
+                myESR.getArticulatedPart(ArtPartType.PrimaryTurret1).setParameter(
                     ParameterTypes.AZIMUTH,
                     MathHelper.DegreesToRadians(myTurretAz));
-                myESR.getArticulatedPart(ArtPartType.PRIMARY_TURRET_1).setParameter(
-                    ParameterTypes.AZIMUTH_RATE,
+                myESR.getArticulatedPart(ArtPartType.PrimaryTurret1).setParameter(
+                    ParameterTypes.AZIMUTHRATE,
                     MathHelper.DegreesToRadians(myTurretAzRate));
-                myESR.getArticulatedPart(ArtPartType.PRIMARY_GUN_1).setParameter(
+                myESR.getArticulatedPart(ArtPartType.PrimaryGun1).setParameter(
                     ParameterTypes.ELEVATION,
                     MathHelper.DegreesToRadians(myGunElev));
             }
@@ -321,18 +322,18 @@ namespace f18 {
 
         public int checkDetonation(DetonateMessage det) {
             switch (det.result) {
-                case DetonateMessage.ResultType.Entity_Impact:
-                case DetonateMessage.ResultType.Entity_Proximate_Detonation: {
+                case DetonateMessage.ResultType.ENTITYIMPACT:
+                case DetonateMessage.ResultType.ENTITYPROXIMATE: {
                     if (myEntityPub.esr.id == det.targetId) {
                         System.Console.WriteLine("Direct hit! Going down!\n");
                         return 1;
                     }
                     break;
                 }
-                case DetonateMessage.ResultType.Ground_Impact:
-                case DetonateMessage.ResultType.Ground_Proximate_Detonation:
-                case DetonateMessage.ResultType.Detonation: {
-                    double dist = (det.worldPosition - myPos).Length;
+                case DetonateMessage.ResultType.GROUNDIMPACT:
+                case DetonateMessage.ResultType.GROUNDPROXIMATE:
+                case DetonateMessage.ResultType.DETONATION: {
+                    double dist = (det.worldPosition - myESR.worldPosition).Length;
                     if (dist < theLethalDetonationRange) {
                         System.Console.WriteLine("Indirect hit only " + dist + " m away! Going down!\n");
                         return 1;
@@ -346,9 +347,9 @@ namespace f18 {
         }
 
         public void reactToDamage() {
-            myEntityPub.esr.damageState = DamageState.Destroyed;
-            myEntityPub.esr.smoke = Smoke.Continuous;
-            myEntityPub.esr.flaming = Flaming.Flaming;
+            myEntityPub.esr.damageState = DamageState.DESTROYED;
+            myEntityPub.esr.smoke = Smoke.PLUME;
+            myEntityPub.esr.flaming = Flaming.ON;
             myVel = Vector3d.Zero;
             myAccel = Vector3d.Zero;
             myRotRate = Vector3d.Zero;
@@ -391,10 +392,10 @@ namespace f18 {
             myFire.targetId = objDesg;
             myFire.munitionType = new EntityType(2, 1, 225, 1, 1, 0, 0);
             myFire.range = 1000.0;
-            myFire.fuzeType = FireMessage.FuzeType.None;
+            myFire.fuzeType = FireMessage.FuzeType.OTHER;
             myFire.quantity = 1;
             myFire.rate = 0;
-            myFire.warheadType = FireMessage.WarheadType.None;
+            myFire.warheadType = FireMessage.WarheadType.OTHER;
 
             myFire.munitionType = new EntityType(2, 1, 225, 1, 1, 0, 0);
             myFire.eventId = exConn.nextEventId();
@@ -415,7 +416,7 @@ namespace f18 {
             DetonateMessage det = new DetonateMessage();
             det.firingId = myEntityPub.esr.id;
             det.targetId = myFire.targetId;
-            det.fuzeType = myFire.fuzeType;
+            det.fuzeType = (DetonateMessage.FuzeType)myFire.fuzeType;
             det.quantity = myFire.quantity;
             det.rate = myFire.rate;
             det.eventId = myFire.eventId;
@@ -435,11 +436,11 @@ namespace f18 {
                 avgV.Z = (float)(diff.Z / theMunitionFlightTime);
                 det.velocity = avgV;
                 det.worldPosition = otherE.esr.worldPosition;
-                det.result = DetonateMessage.ResultType.Entity_Impact;
+                det.result = DetonateMessage.ResultType.ENTITYIMPACT;
             } else {
                 det.velocity = new Vector3f(0.0f, 0.0f, (float)(1000.0 / theMunitionFlightTime));
                 det.worldPosition = new Vector3d(myPos.X, myPos.Y, myPos.Z + 1000.0);
-                det.result = DetonateMessage.ResultType.Detonation;
+                det.result = DetonateMessage.ResultType.DETONATION;
             }
 
             myFire = null;

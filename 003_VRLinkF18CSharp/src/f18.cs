@@ -29,19 +29,19 @@ namespace f18 {
             if (init.exConnInit.connectionType == ExerciseConnection.ConnectionType.DIS) {
                 DisExerciseConnectionInitializer disInit = (DisExerciseConnectionInitializer)init.exConnInit;
                 disInit.disVersion = 7;
-            } else if (init.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA_1_3) {
+            } else if (init.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA13) {
                 Hla13ExerciseConnectionInitializer hlaInit = (Hla13ExerciseConnectionInitializer)init.exConnInit;
                 hlaInit.rprVersion = 2.0;
                 hlaInit.federationName = "MAK-ONE-2025";
                 hlaInit.fedFilename = "MAK-RPR2-1-10.fed";
                 hlaInit.federateType = firstName;
-            } else if (init.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA_1516) {
+            } else if (init.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA1516) {
                 Hla1516ExerciseConnectionInitializer hlaInit = (Hla1516ExerciseConnectionInitializer)init.exConnInit;
                 hlaInit.rprVersion = 2.0;
                 hlaInit.federationName = "MAK-ONE-2025";
                 hlaInit.fedFilename = "MAK-RPR2-1-10.xml";
                 hlaInit.federateType = firstName;
-            } else if (init.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA_1516e) {
+            } else if (init.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA1516E) {
                 Hla1516eExerciseConnectionInitializer hlaInit = (Hla1516eExerciseConnectionInitializer)init.exConnInit;
                 hlaInit.rprVersion = 2.0;
                 hlaInit.federationName = "MAK-ONE-2025";
@@ -56,7 +56,7 @@ namespace f18 {
                     "MAK-VRLExt-3_evolved.xml", "MAK-DER-1_evolved.xml",
                     "RPR-Enumerations_Experimental_IFF.xml", "RPR-MAK_Experimental_IFF-4.xml"});
                 hlaInit.fomModules = moduleList;
-            } else if (init.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA_4) {
+            } else if (init.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA4) {
                 Hla4ExerciseConnectionInitializer hlaInit = (Hla4ExerciseConnectionInitializer)init.exConnInit;
                 hlaInit.rprVersion = 2.0;
                 hlaInit.federationName = "MAK-ONE-2025";
@@ -93,10 +93,10 @@ namespace f18 {
                     ((DisExerciseConnectionInitializer)init.exConnInit).site,
                     ((DisExerciseConnectionInitializer)init.exConnInit).application,
                     init.entityNumber);
-            } else if (init.connType == ExerciseConnection.ConnectionType.HLA_1_3 ||
-                      init.connType == ExerciseConnection.ConnectionType.HLA_1516 ||
-                      init.connType == ExerciseConnection.ConnectionType.HLA_1516e ||
-                      init.connType == ExerciseConnection.ConnectionType.HLA_4) {
+            } else if (init.connType == ExerciseConnection.ConnectionType.HLA13 ||
+                      init.connType == ExerciseConnection.ConnectionType.HLA1516 ||
+                      init.connType == ExerciseConnection.ConnectionType.HLA1516E ||
+                      init.connType == ExerciseConnection.ConnectionType.HLA4) {
                 entityId = init.name;
             }
 

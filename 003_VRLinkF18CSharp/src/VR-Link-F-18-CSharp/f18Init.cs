@@ -273,7 +273,7 @@ namespace f18
 
                     }
                 }
-                else if (connType == ExerciseConnection.ConnectionType.HLA1516e)
+                else if (connType == ExerciseConnection.ConnectionType.HLA1516E)
                 {
                     foreach (XmlNode childNode in element["hlaConnection"])
                     {
