@@ -8,7 +8,7 @@ namespace Tests
     public class DisPduTests
     {
         // Entity State PDU, DIS 7 layout, with one articulated part
-        public static byte[] entityStatePdu(ushort site, ushort app, ushort entity, float vx = 1.5f)
+        public static byte[] entityStatePdu(ushort site, ushort app, ushort entity, float vx = 1.5f, double x = -2707000.25)
         {
             byte[] b = new byte[160];
             b[0] = 7; b[1] = 1; b[2] = 1; b[3] = 1;
@@ -22,7 +22,7 @@ namespace Tests
             BinaryPrimitives.WriteSingleBigEndian(b.AsSpan(36), vx);
             BinaryPrimitives.WriteSingleBigEndian(b.AsSpan(40), -2.5f);
             BinaryPrimitives.WriteSingleBigEndian(b.AsSpan(44), 3f);
-            BinaryPrimitives.WriteDoubleBigEndian(b.AsSpan(48), -2707000.25);
+            BinaryPrimitives.WriteDoubleBigEndian(b.AsSpan(48), x);
             BinaryPrimitives.WriteDoubleBigEndian(b.AsSpan(56), -4353000.5);
             BinaryPrimitives.WriteDoubleBigEndian(b.AsSpan(64), 3700000.75);
             BinaryPrimitives.WriteSingleBigEndian(b.AsSpan(72), 0.5f);

@@ -1,9 +1,6 @@
 using ImGuiNET;
 using OpenTK.Graphics.OpenGL;
-using OpenTK.Mathematics;
-using OpenTK.Windowing.Common;
 using System;
-using System.Runtime.Intrinsics;
 using Util;
 
 namespace Graphics

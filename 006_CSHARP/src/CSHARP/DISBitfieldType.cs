@@ -58,5 +58,8 @@ namespace DIS
          Point_Object_Appearance_Tree = 487,
          Linear_Object_Appearance_Wire = 488,
          Linear_Object_Appearance_Speed_Bump = 489,
+         // DIS Spy's own tables, for entities whose kind and domain have none of the above
+         FourteenByteEntityAppearanceRecord = 250000,
+         DefaultCapabilitiesRecord = 250001,
     }
 }

@@ -31,7 +31,7 @@ namespace Util
         public Vector3 Normalized()
         {
             float len = Length;
-            return len == 0 ? this : new Vector3(X / len, Y / len, Z / len);
+            return new Vector3(X / len, Y / len, Z / len);
         }
 
         public static float Dot(Vector3 a, Vector3 b)

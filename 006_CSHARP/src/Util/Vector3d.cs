@@ -31,7 +31,7 @@ namespace Util
         public Vector3d Normalized()
         {
             double len = Length;
-            return len == 0 ? this : new Vector3d(X / len, Y / len, Z / len);
+            return new Vector3d(X / len, Y / len, Z / len);
         }
 
         public static Vector3d operator -(Vector3d a, Vector3d b)

@@ -118,7 +118,7 @@ namespace DISSpy {
                                 ImGuiExt.Text("Environmental ID: {0}", enviro.environmentalProcessId);
                                 Visualizer.display("environmentalType", enviro.environmentType, "Environmental Type");
                                 ImGuiExt.Text("Model Type: {0}", EnumDictionary.getString(DISEnumType.EnvironmentalProcessModelType, enviro.modelType));
-                                ImGuiExt.Text("Environmental Status: {0}", EnumDictionary.getString(DISBitfieldType.EnvironmentalProcess, enviro.environmentStatus));
+                                ImGuiExt.Text("Environmental Status: {0}", EnumDictionary.getString(DISBitfieldType.Environmental_Process_Environment_Status, enviro.environmentStatus));
                                 ImGuiExt.Text("Number of Environmental Records: {0}", enviro.numberOfEnvironmentalRecords);
                                 ImGuiExt.Text("Sequence Number: {0}", enviro.sequenceNumber);
 

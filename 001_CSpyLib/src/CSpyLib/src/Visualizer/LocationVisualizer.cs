@@ -191,8 +191,8 @@ namespace DISSpy
 
                     TaitBryan bTg = gc.eulerTrans(taitBryan);
                     
-                    while (bTg.psi < 0) bTg.psi += (2.0f * MathF.PI);
-                    while (bTg.psi > (2.0f * MathF.PI)) bTg.psi -= (2.0f * MathF.PI);
+                    while (bTg.psi < 0) bTg.psi += (2.0f * (float)Math.PI);
+                    while (bTg.psi > (2.0f * (float)Math.PI)) bTg.psi -= (2.0f * (float)Math.PI);
 
                     ImGui.Selectable(string.Format("Orientation: H: {0:0.00} P: {1:0.00} R:{2:0.00}", MathHelper.RadiansToDegrees(bTg.psi), MathHelper.RadiansToDegrees(bTg.theta), MathHelper.RadiansToDegrees(bTg.phi)));
                     break;
@@ -232,21 +232,21 @@ namespace DISSpy
                     DISBitfieldType key = DISBitfieldType.FourteenByteEntityAppearanceRecord;
 
                     if(entType.kind == 1){
-                        if(entType.domain == 1){
+                        if(entType.domain == 0){
                             key = DISBitfieldType.FourteenByteEntityAppearanceRecord;
+                        }else if(entType.domain == 1){
+                            key = DISBitfieldType.Land_Platform_Appearance;
                         }else if(entType.domain == 2){
-                            key = DISBitfieldType.GroundAppearanceBits;
+                            key = DISBitfieldType.Air_Platform_Appearance;
                         }else if(entType.domain == 3){
-                            key = DISBitfieldType.AirAppearanceBits;
+                            key = DISBitfieldType.Surface_Platform_Appearance;
                         }else if(entType.domain == 4){
-                            key = DISBitfieldType.SurfaceAppearanceBits;
-                        }else if(entType.domain == 5){
-                            key = DISBitfieldType.SubsrafaceAppearanceBits;
+                            key = DISBitfieldType.Subsurface_Platform_Appearance;
                         }
-                    }else if(entType.kind == 2){
-                        key = DISBitfieldType.LifeFormAppearanceBits;
                     }else if(entType.kind == 3){
-                        key = DISBitfieldType.EnvironmentalAppearanceBits;
+                        key = DISBitfieldType.Life_Forms_Appearance;
+                    }else if(entType.kind == 4){
+                        key = DISBitfieldType.Environmental_Appearance;
                     }
 
                     var decodedBitfieldStrings = EnumDictionary.getString(key, bytes);
@@ -296,21 +296,21 @@ namespace DISSpy
                 case 1: {
                     var key = DISBitfieldType.DefaultCapabilitiesRecord;
                     if(entType.kind == 1){
-                        if(entType.domain == 1){
+                        if(entType.domain == 0){
                             key = DISBitfieldType.DefaultCapabilitiesRecord;
+                        }else if(entType.domain == 1){
+                            key = DISBitfieldType.Land_Platform_Capabilities;
                         }else if(entType.domain == 2){
-                            key = DISBitfieldType.GroundCapabilitiesBits;
+                            key = DISBitfieldType.Air_Platform_Capabilities;
                         }else if(entType.domain == 3){
-                            key = DISBitfieldType.AirCapabilitiesBits;
+                            key = DISBitfieldType.Surface_Platform_Capabilities;
                         }else if(entType.domain == 4){
-                            key = DISBitfieldType.SurfaceCapabilitiesBits;
-                        }else if(entType.domain == 5){
-                            key = DISBitfieldType.SubsurfaceCapabilitiesbits;
+                            key = DISBitfieldType.Subsurface_Platform_Capabilities;
                         }
-                    }else if(entType.kind == 2){
-                        key = DISBitfieldType.LifeFormCapabilitiesBits;
                     }else if(entType.kind == 3){
-                        key = DISBitfieldType.EnvironmentalCapabilitiesBits;
+                        key = DISBitfieldType.Life_Forms_Capabilities;
+                    }else if(entType.kind == 4){
+                        key = DISBitfieldType.Environmental_Capabilities;
                     }
 
                     var decodedBitfieldStrings = EnumDictionary.getString(key, bytes);
