@@ -154,6 +154,27 @@ namespace Tests
         }
 
         [Fact]
+        public void PluginFromTheDataFolderAddsARuleThatRuns()
+        {
+            string plugins = System.IO.Path.Combine("..", "data", "plugins");
+            System.IO.Directory.CreateDirectory(plugins);
+            System.IO.File.Copy(typeof(TestPlugin).Assembly.Location, System.IO.Path.Combine(plugins, "TestPlugin.dll"), true);
+            DISSpy.DISSpy s = null;
+            try
+            {
+                s = spy(39405);
+                send(39405, "127.0.0.1", DisPduTests.entityStatePdu(1, 2, 3));
+                Assert.True(processUntil(s, () => stream(s, "Entity", "1:2:3").pdus.Count == 1));
+                Assert.Contains(stream(s, "Entity", "1:2:3").rules, r => r is TestPlugin.CountingRule c && c.count == 1);
+            }
+            finally
+            {
+                s?.shutdown();
+                System.IO.Directory.Delete(System.IO.Path.Combine("..", "data"), true);
+            }
+        }
+
+        [Fact]
         public void EnumDictionaryNamesKnownValuesAndMarksUnknownOnes()
         {
             Assert.Equal("Entity State", EnumDictionary.getString(DISEnumType.PduType, 1));
@@ -163,6 +184,24 @@ namespace Tests
             var appearance = EnumDictionary.getString(DISBitfieldType.Air_Platform_Appearance, (3u << 3) | (1u << 16)).ToList();
             Assert.Contains("Damage: Destroyed", appearance);
             Assert.Contains("Afterburner: On", appearance);
+        }
+    }
+
+    // loaded by DIS Spy from its plugin folder in PluginFromTheDataFolderAddsARuleThatRuns
+    public static class TestPlugin
+    {
+        public class CountingRule : DISSpy.Rule
+        {
+            public CountingRule(DISSpy.Stream s) : base(s) { myName = s.name + "-Counting Rule"; }
+            public override void onPdu(Pdu aPdu) { count++; }
+            public override void onTick(double aTime) { }
+            public int count;
+        }
+
+        public static void pluginInitialize(DISSpy.DISSpy spy)
+        {
+            spy.myViewManager.findView("Entity").rules.Add("CountingRule");
+            DISSpy.RuleFactory.addCreator("CountingRule", s => new CountingRule(s));
         }
     }
 }

@@ -256,7 +256,7 @@ namespace DISSpy
                                         {
                                             var ap = attached[i];
                                             ImGuiExt.Text("{0}: Type: {1}  Attached To: {2}", 
-                                                i,new EntityType(BitConverter.GetBytes(ap.parameterValue)),
+                                                i,new EntityType(BitConverter.GetBytes(System.Buffers.Binary.BinaryPrimitives.ReverseEndianness(ap.parameterValue))),
                                                 (int)ap.partAttachedTo);
                                             ImGui.Indent();
                                             ImGuiExt.Text("Station: {0} Detached: {1}",

@@ -60,6 +60,7 @@ namespace DISSpy {
         /// </summary>
         public override void clear() {
             myStreams.Clear();
+            myEnvironmentals.Clear();
             activeStream = null;
         }
 

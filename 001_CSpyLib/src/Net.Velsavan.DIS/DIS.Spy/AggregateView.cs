@@ -73,6 +73,7 @@ namespace DISSpy
         public override void clear()
         {
             myStreams.Clear();
+            myAggregates.Clear();
             activeStream = null;
         }
 

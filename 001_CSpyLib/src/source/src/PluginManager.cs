@@ -58,6 +58,6 @@ namespace DISSpy
         }
 
         private DISSpy mySpy = null;
-        private string myPluginPath = "..\\data\\plugins";
+        private string myPluginPath = System.IO.Path.Combine("..", "data", "plugins");
     }
 }
