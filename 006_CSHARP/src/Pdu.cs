@@ -20,19 +20,9 @@ namespace DIS
             get { return myData.bytes[0]; }
         }
 
-        public byte exerciseId
-        {
-            get { return myData.bytes[1]; }
-        }
-
         public byte pduType
         {
             get { return myData.bytes[2]; }
-        }
-
-        public byte protocolFamily
-        {
-            get { return myData.bytes[3]; }
         }
 
         public uint timestamp

@@ -18,11 +18,6 @@ namespace Util
             Z = z;
         }
 
-        public static Vector3d Zero
-        {
-            get { return new Vector3d(0, 0, 0); }
-        }
-
         public double Length
         {
             get { return Math.Sqrt(X * X + Y * Y + Z * Z); }
