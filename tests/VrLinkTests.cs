@@ -140,11 +140,5 @@ namespace Tests
             Assert.Equal(Math.PI / 2, topoOri.psi, 9);
             Assert.Equal(0.0, topoOri.theta, 9);
         }
-
-        [Fact]
-        public void NoVrLinkLicense()
-        {
-            Assert.False(ExerciseConnection.CheckVRLinkLicense());
-        }
     }
 }

@@ -8,7 +8,7 @@ namespace Graphics
     {
         public enum UniformType
         {
-            Int, Float, Mat4
+            Int, Mat4
         }
     }
 
@@ -61,9 +61,6 @@ namespace Graphics
             {
                 case Uniform.UniformType.Int:
                     GL.Uniform1(u.location, (int)u.value);
-                    break;
-                case Uniform.UniformType.Float:
-                    GL.Uniform1(u.location, (float)u.value);
                     break;
                 case Uniform.UniformType.Mat4:
                     Matrix4 m = (Matrix4)u.value;

@@ -8,9 +8,9 @@ namespace lorsaRen
     /// </summary>
     public class ReferenceEllipsoid
     {
-        public ReferenceEllipsoid(MapDatum datum = null)
+        public ReferenceEllipsoid()
         {
-            mapDatum = datum ?? MapDatum.WGS84();
+            mapDatum = MapDatum.WGS84();
         }
 
         public static ReferenceEllipsoid globalEllipsoid { get; } = new ReferenceEllipsoid();

@@ -14,20 +14,5 @@ namespace Util
         {
             return BigEndianConverter.ReadUInt16(ReadBytes(2), 0);
         }
-
-        public override short ReadInt16()
-        {
-            return BigEndianConverter.ReadInt16(ReadBytes(2), 0);
-        }
-
-        public override uint ReadUInt32()
-        {
-            return BigEndianConverter.ReadUInt32(ReadBytes(4), 0);
-        }
-
-        public override int ReadInt32()
-        {
-            return BigEndianConverter.ReadInt32(ReadBytes(4), 0);
-        }
     }
 }
