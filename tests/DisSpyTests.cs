@@ -123,6 +123,24 @@ namespace Tests
         }
 
         [Fact]
+        public void DatagramTooShortForItsPduIsABadPduAndAddsNoEntity()
+        {
+            var s = spy(39406);
+            try
+            {
+                send(39406, "127.0.0.1", new byte[] { 7, 1, 1 }, DisPduTests.entityStatePdu(1, 2, 3));
+                Assert.True(processUntil(s, () => stream(s, "Entity", "1:2:3").pdus.Count == 1));
+                var entities = (Dictionary<string, DISSpy.Stream>)typeof(DISSpy.View).GetField("myStreams", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s.myViewManager.findView("Entity"));
+                Assert.Equal(new[] { "1:2:3" }, entities.Keys);
+            }
+            finally
+            {
+                s.shutdown();
+            }
+            Assert.Contains(System.IO.File.ReadAllLines("DISSpy.log"), l => l.StartsWith("Warning: Bad PDU from 127.0.0.1"));
+        }
+
+        [Fact]
         public void EventsAggregatesEnvironmentRadiosAndDataLandInTheirViews()
         {
             var s = spy(39404);

@@ -41,12 +41,14 @@ namespace DISSpy
         private void receive()
         {
             EndPoint from = new IPEndPoint(IPAddress.Any, 0);
+            byte[] buffer = new byte[65536];
             try
             {
                 while (true)
                 {
-                    byte[] bytes = new byte[65536];
-                    int length = mySocket.ReceiveFrom(bytes, ref from);
+                    int length = mySocket.ReceiveFrom(buffer, ref from);
+                    byte[] bytes = new byte[length];
+                    System.Array.Copy(buffer, bytes, length);
                     byte[] address = ((IPEndPoint)from).Address.GetAddressBytes();
                     uint val = (uint)(address[0] << 24 | address[1] << 16 | address[2] << 8 | address[3]);
                     myQueue.Enqueue(new Datagram(bytes, length, new Util.IPv4Address(val), Util.TimeSource.now()));
