@@ -213,9 +213,8 @@ namespace DISSpy
 							ImGui.TreePop();
 						}
 					}
-
-					ImGui.EndChildFrame();
 				}
+				ImGui.EndChildFrame();
 
 				ImGui.Separator();
 
@@ -290,12 +289,10 @@ namespace DISSpy
 					}
 
 					ImGui.Columns( 1 );
-
-					ImGui.EndChildFrame();
 				}
-
-				ImGui.End();
+				ImGui.EndChildFrame();
 			}
+			ImGui.End();
 		}
 	}
 }

@@ -60,27 +60,28 @@ namespace DISSpy
 				if( ImGui.BeginChild( "PDU Type List" ) )
 				{
 					drawPduList();
+				}
+				ImGui.EndChild();
+
+				ImGui.NextColumn();
+
+				if( activeStream != null )
+				{
+					if( ImGui.BeginChild( "PDU Instance List" ) )
+						drawPduStream();
 					ImGui.EndChild();
 				}
 
 				ImGui.NextColumn();
 
-				if( activeStream != null && ImGui.BeginChild( "PDU Instance List" ) )
+				if( activePdu != null )
 				{
-					drawPduStream();
+					if( ImGui.BeginChild( "PDU Instance" ) )
+						drawPdu();
 					ImGui.EndChild();
 				}
-
-				ImGui.NextColumn();
-
-				if( activePdu != null && ImGui.BeginChild( "PDU Instance" ) )
-				{
-					drawPdu();
-					ImGui.EndChild();
-				}
-
-				ImGui.End();
 			}
+			ImGui.End();
 		}
 
 		private void drawPduList()

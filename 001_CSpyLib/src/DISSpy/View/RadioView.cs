@@ -86,13 +86,12 @@ namespace DISSpy
 				if( ImGui.BeginChild( "Radio List" ) )
 				{
 					drawRadioList();
-					ImGui.EndChild();
 				}
+				ImGui.EndChild();
 
 				ImGui.NextColumn();
-
-				ImGui.End();
 			}
+			ImGui.End();
 		}
 
 		private void drawRadioList()
@@ -236,7 +235,7 @@ namespace DISSpy
 							ImGui.SameLine( ImGui.GetWindowWidth() - 35 );
 							ImGui.TextColored( Util.ColorExt.toVec4( Color4.Red ), Icons.EXCLAMATION_TRIANGLE );
 
-							if( ImGui.BeginPopupContextItem( "Stream Menu", ImGuiPopupFlags.MouseButtonRight ) )
+							if( ImGui.BeginPopupContextItem( "Stream Menu " + name, ImGuiPopupFlags.MouseButtonRight ) )
 							{
 								if( ImGui.MenuItem( "Clear Errors" ) )
 								{

@@ -169,8 +169,8 @@ namespace DISSpy
                 if (ImGui.BeginChild("Entity List"))
                 {
                     drawEntityList();
-                    ImGui.EndChild();
                 }
+                ImGui.EndChild();
                 //active column middle column
                 ImGui.NextColumn();
                 if (activeStream != null)
@@ -215,8 +215,8 @@ namespace DISSpy
                                 Visualizer.display("appearance", pdu.appearance,"",pdu.entityType);
                                 Visualizer.display("capabilities",pdu.capabilities,"",pdu.entityType);
                                 ImGuiExt.Text("Number of Part Parameters: {0}", pdu.artPartCount);
-                                ImGui.EndChild();
                             }
+                            ImGui.EndChild();
                             ImGui.EndTabItem();
                         }
                         //Articulated parameters
@@ -290,9 +290,8 @@ namespace DISSpy
                                         }
                                     }
                                     
-                                    
-                                    ImGui.EndChild();
                                 }
+                                ImGui.EndChild();
                                 ImGui.EndTabItem();
                             }
                         }
@@ -308,8 +307,8 @@ namespace DISSpy
                                 ImGui.Text("Substream: "+activeSubStream.name);
                                 displaySubStream(activeSubStream);
                             }
-                            ImGui.EndChildFrame();
                         }
+                        ImGui.EndChildFrame();
                         if (ImGui.BeginChild("Log", new Vector2(0, height-25)))
                         {
                             ImGui.Separator();
@@ -319,12 +318,12 @@ namespace DISSpy
                             {
                                 ImGui.TextWrapped(activeStream.myLog[i]);        
                             }
-                            ImGui.EndChild();
                         }
+                        ImGui.EndChild();
                     }
                 }
-                ImGui.End();
             }
+            ImGui.End();
             //pop up window
             if (myViewRuleWindow)
             {

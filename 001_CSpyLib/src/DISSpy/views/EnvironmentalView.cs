@@ -94,8 +94,8 @@ namespace DISSpy {
                 ImGui.SetColumnWidth(1, 600);
                 if (ImGui.BeginChild("Environmental List")) {
                     drawEnvironmentalList();
-                    ImGui.EndChild();
                 }
+                ImGui.EndChild();
 
                 ImGui.NextColumn();
                 if (activeStream != null) {
@@ -122,9 +122,8 @@ namespace DISSpy {
                                 ImGuiExt.Text("Environmental Status: {0}", EnumDictionary.getString(DISBitfieldType.Environmental_Process_Environment_Status, enviro.environmentStatus));
                                 ImGuiExt.Text("Number of Environmental Records: {0}", enviro.numberOfEnvironmentalRecords);
                                 ImGuiExt.Text("Sequence Number: {0}", enviro.sequenceNumber);
-
-                                ImGui.EndChild();
                             }
+                            ImGui.EndChild();
 
                             ImGui.EndTabItem();
                         }
@@ -146,8 +145,8 @@ namespace DISSpy {
 
                                     ImGui.Unindent();
                                 }
-                                ImGui.EndChild();
                             }
+                            ImGui.EndChild();
                             ImGui.EndTabItem();
                         }
 
@@ -161,9 +160,8 @@ namespace DISSpy {
                                 ImGui.Text("Substream: " + activeSubStream.name);
                                 drawSubStream(activeSubStream);
                             }
-
-                            ImGui.EndChildFrame();
                         }
+                        ImGui.EndChildFrame();
 
                         if (ImGui.BeginChild("Log", new Vector2(0, panelHeight - 25))) {
                             ImGui.Separator();
@@ -172,14 +170,12 @@ namespace DISSpy {
                             for (var i = activeStream.myLog.Count - 1; i >= 0; i--) {
                                 ImGui.TextWrapped(activeStream.myLog[i]);
                             }
-
-                            ImGui.EndChild();
                         }
+                        ImGui.EndChild();
                     }
                 }
-
-                ImGui.End();
             }
+            ImGui.End();
         }
 
         /// <summary>

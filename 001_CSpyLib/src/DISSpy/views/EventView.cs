@@ -81,9 +81,8 @@ namespace DISSpy {
                             activePdu = srcPdu;
                         }
                     }
-
-                    ImGui.EndChild();
                 }
+                ImGui.EndChild();
 
                 ImGui.NextColumn();
                 if (activePdu != null) {
@@ -111,13 +110,11 @@ namespace DISSpy {
 
                             ImGui.Text(Util.Formater.byteArrayToHexString(activePdu.datagram.bytes.AsSpan().Slice(i, len)));
                         }
-
-                        ImGui.EndChild();
                     }
+                    ImGui.EndChild();
                 }
-
-                ImGui.End();
             }
+            ImGui.End();
         }
 
         /// <summary>
@@ -139,9 +136,8 @@ namespace DISSpy {
                 ImGuiExt.Text("Rate: {0}", fPdu.rate);
                 Visualizer.display("velocity", fPdu.velocity, "Velocity");
                 Visualizer.display("location", fPdu.location);
-
-                ImGui.EndChild();
             }
+            ImGui.EndChild();
         }
 
         private void displayDetonationPdu(DetonationPdu fPdu) {
@@ -161,9 +157,8 @@ namespace DISSpy {
                 ImGuiExt.Text("Entity Location: {0}", fPdu.entityLocation);
                 ImGuiExt.Text("Result: {0}", EnumDictionary.getString(DISEnumType.DetonationResult, fPdu.result));
                 ImGuiExt.Text("Art Part Count: {0}", fPdu.artPartCount);
-
-                ImGui.EndChild();
             }
+            ImGui.EndChild();
         }
     }
 }

@@ -103,8 +103,8 @@ namespace DISSpy
                 if (ImGui.BeginChild("Aggregate List"))
                 {
                     drawAggregateList();
-                    ImGui.EndChild();
                 }
+                ImGui.EndChild();
 
                 ImGui.NextColumn();
                 if (activeStream != null)
@@ -154,9 +154,8 @@ namespace DISSpy
                                 ImGuiExt.Text("Number of padding bytes: {0}", aggs.sizeOfPadding1);
 
                                 ImGuiExt.Text("Number of Variable Records: {0}", aggs.numberOfVariableDatums);
-
-                                ImGui.EndChild();
                             } 
+                            ImGui.EndChild();
                             ImGui.EndTabItem();
                         }
 
@@ -205,8 +204,8 @@ namespace DISSpy
 
                                 drawSubStream(activeSubStream);
                             }
-                            ImGui.EndChildFrame();
                         }
+                        ImGui.EndChildFrame();
 
                         if (ImGui.BeginChild("Log", new Vector2(0, tableHeight - 25)))
                         {
@@ -217,16 +216,15 @@ namespace DISSpy
                             {
                                 ImGui.TextWrapped(activeStream.myLog[i]);
                             }
-                            ImGui.EndChild();
                         }
+                        ImGui.EndChild();
                     }
                 }
 
 
 
-
-                ImGui.End();
             }
+            ImGui.End();
         }
 
         private void drawAggregateList()

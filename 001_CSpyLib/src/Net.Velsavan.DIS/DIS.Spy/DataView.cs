@@ -77,8 +77,8 @@ namespace DISSpy {
                             activePdu = dpdu;
                         }
                     }
-                    ImGui.EndChild();
                 }
+                ImGui.EndChild();
 
                 ImGui.NextColumn();
                 if (activePdu != null)
@@ -96,8 +96,8 @@ namespace DISSpy {
                         ImGuiExt.Text("Request ID: {0}", activePdu.requestId);
                         ImGuiExt.Text("Fixed Datum Count: {0}", activePdu.fixedDatumCount);
                         ImGuiExt.Text("Variable Datum Count: {0}", activePdu.variableDatumCount);
-                        ImGui.EndChild();
                     }
+                    ImGui.EndChild();
 
                     //* We hack together flexivle tables using child windows */
                     ImGui.Text("Fixed Datum");
@@ -108,8 +108,8 @@ namespace DISSpy {
                         {
                             VisualizerFactory.visualizeFixedDatum(fd.id, fd.data);
                         }
-                        ImGui.EndChild();
                     }
+                    ImGui.EndChild();
 
                     ImGui.Text("Variable Datum");
                     if (ImGui.BeginChild("Variable Datum", new Vector2(0, tableHeight), true))
@@ -121,8 +121,8 @@ namespace DISSpy {
                             VisualizerFactory.visualizeVarDatum(vd.id, vd.data);
                             ImGui.Unindent();
                         }
-                        ImGui.EndChild();
                     }
+                    ImGui.EndChild();
 
                     ImGui.NextColumn();
                     ImGui.Text("Raw Packet View");
@@ -141,12 +141,11 @@ namespace DISSpy {
                             }
                             ImGui.Text(Formater.byteArrayToHexString(activePdu.datagram.bytes.AsSpan().Slice(i, count)));
                         }
-                        ImGui.EndChild();
                     }
+                    ImGui.EndChild();
                 }
-
-                ImGui.End();
             }
+            ImGui.End();
         }
     }
 }
