@@ -91,6 +91,9 @@ namespace Tests
             var reader = new Util.BigEndianBinaryReader(new System.IO.MemoryStream(b));
             Assert.Equal(0x80, reader.ReadByte());
             Assert.Equal(0x0102, reader.ReadUInt16());
+            ClockTime time = DecoderFactory.decode<ClockTime>(b, 0);
+            Assert.Equal(0x80010203u, time.hour);
+            Assert.Equal(0xc0000000u, time.timePastHour);
         }
 
         [Fact]
