@@ -33,6 +33,8 @@ namespace Tests
             pub.esr.type = new EntityType("1:2:225:1:9:0:0");
             pub.esr.markingText = "VR-Link";
             pub.esr.worldPosition = new Vector3d(-2707000.5, -4353000.25, 3700000.0);
+            pub.esr.propulsionSystemsData.Add(new EntityStateMessage.PStruct { myEngineRMP = 1000f });
+            pub.esr.vectoringNozzleSystemsData.Add(new EntityStateMessage.VNStruct { myVerticalDeflectionAngle = 5f });
             pub.tick(0.05);
 
             Assert.True(drainUntil(subConn, () => list.entities.Any()));
@@ -42,6 +44,24 @@ namespace Tests
             Assert.Equal("1:2:3", ent.esr.entityIdentifier);
             Assert.Equal(-2707000.5, ent.esr.worldPosition.X, 3);
             Assert.Equal(3700000.0, ent.esr.worldPosition.Z, 3);
+
+            // changed engine and nozzle readings update the one system of each
+            pub.esr.propulsionSystemsData[0].myEngineRMP = 2000f;
+            pub.esr.vectoringNozzleSystemsData[0].myVerticalDeflectionAngle = 10f;
+            pub.tick(0.05);
+            Assert.True(drainUntil(subConn, () => ent.esr.propulsionSystemsData.Any(p => p.myEngineRMP == 2000f)));
+            Assert.Single(ent.esr.propulsionSystemsData);
+            Assert.Equal(10f, Assert.Single(ent.esr.vectoringNozzleSystemsData).myVerticalDeflectionAngle);
+
+            // a handler for a universal class is removed again
+            int updates = 0;
+            MessageDelegate onTank = m => updates++;
+            Message tank = new UniversalHlaObjStateMessage { objClass = "Tank" };
+            subConn.addMessageHandler(UniversalHlaObjStateMessage.theName, onTank, "Tank");
+            subConn.dispatchMessage(ref tank);
+            subConn.removeMessageHandler(UniversalHlaObjStateMessage.theName, onTank, "Tank");
+            subConn.dispatchMessage(ref tank);
+            Assert.Equal(1, updates);
 
             pub.Dispose();
             Assert.True(drainUntil(subConn, () => !list.entities.Any()));
@@ -104,6 +124,24 @@ namespace Tests
             Assert.Equal(0.2, ori.psi, 6);
             Assert.Equal(0.0, ori.theta, 6);
             Assert.Equal(0.0, ori.phi, 6);
+
+            // with orientation smoothing started, a jump in heading is smoothed over the smoothing period (1 s)
+            var sm = new Smoother();
+            sm.algorithm = DeadReckonTypes.Rvw;
+            sm.lastSetOriTime = 0.0;
+            sm.setOrientation(TaitBryan.Zero, 0.0);
+            sm.setRotationalVelocity(new Vector3f(0.0f, 0.0f, 0.1f), 0.0);
+            sm.setOrientation(new TaitBryan(0.3, 0.0, 0.0), 1.0);
+            Assert.Equal(0.25, sm.approxEuler(1.5).psi, 6);
+
+            // dead reckoning switched off and on again starts from the last state set
+            var esr = new EntityStateRepository();
+            esr.useDeadReckoner(false);
+            esr.worldPosition = new Vector3d(5.0, 6.0, 7.0);
+            esr.useSmoother(true);
+            Assert.Equal(6.0, esr.worldPosition.Y, 6);
+
+            Assert.InRange(Clock.absRealTime() - DateTimeOffset.UtcNow.ToUnixTimeSeconds(), -2.0, 2.0);
         }
 
         [Fact]

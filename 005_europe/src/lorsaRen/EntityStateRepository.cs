@@ -607,11 +607,11 @@ namespace lorsaRen
             {
                 Approximator tmp = approximator;
                 approximator = dr;
-                approximator.setLocation(tmp.locationAtTimeOfValidity, tmp.timeOfLastLocationValidity);
-                approximator.setVelocity(tmp.velocityAtTimeOfValidity, tmp.timeOfLastLocationValidity);
-                approximator.setAcceleration(lastSetAcceleration, tmp.timeOfLastLocationValidity);
-                approximator.setOrientation(tmp.orientationAtTimeOfValidity, tmp.timeOfLastOrientationValidity);
-                approximator.setRotationalVelocity(lastSetRotationalVelocity, tmp.timeOfLastOrientationValidity);
+                approximator.setLocation(tmp?.locationAtTimeOfValidity ?? lastSetWorldPosition, tmp?.timeOfLastLocationValidity ?? clock.simTime);
+                approximator.setVelocity(tmp?.velocityAtTimeOfValidity ?? lastSetVelocity, tmp?.timeOfLastLocationValidity ?? clock.simTime);
+                approximator.setAcceleration(lastSetAcceleration, tmp?.timeOfLastLocationValidity ?? clock.simTime);
+                approximator.setOrientation(tmp?.orientationAtTimeOfValidity ?? lastSetworldOrientation, tmp?.timeOfLastOrientationValidity ?? clock.simTime);
+                approximator.setRotationalVelocity(lastSetRotationalVelocity, tmp?.timeOfLastOrientationValidity ?? clock.simTime);
             }
             else
             {
@@ -820,7 +820,9 @@ namespace lorsaRen
             //Propulsion Data Updating   > pStruct is a reference, not a new instance
             for (int i = 0; i < sm.propulsionSystemsData.Count; i++)
             {
-                EntityStateMessage.PStruct pStruct = getPropulsionSystemsData(sm.propulsionSystemsData[i]);
+                if (i == this.propulsionSystemsData.Count)
+                    this.propulsionSystemsData.Add(new EntityStateMessage.PStruct());
+                EntityStateMessage.PStruct pStruct = this.propulsionSystemsData[i];
                 pStruct.myPowerSetting = sm.propulsionSystemsData[i].myPowerSetting;
                 pStruct.myEngineRMP = sm.propulsionSystemsData[i].myEngineRMP;
 
@@ -829,7 +831,9 @@ namespace lorsaRen
             //VN Data Updating     > vnStruct is a reference, not a new instance
             for (int i = 0; i < sm.vectoringNozzleSystemsData.Count; i++)
             {
-                EntityStateMessage.VNStruct vnStruct = getVectoringNozzleSystemData(sm.vectoringNozzleSystemsData[i]);
+                if (i == this.vectoringNozzleSystemsData.Count)
+                    this.vectoringNozzleSystemsData.Add(new EntityStateMessage.VNStruct());
+                EntityStateMessage.VNStruct vnStruct = this.vectoringNozzleSystemsData[i];
                 vnStruct.myVerticalDeflectionAngle = sm.vectoringNozzleSystemsData[i].myVerticalDeflectionAngle;
                 vnStruct.myHorizontalDeflectionAngle = sm.vectoringNozzleSystemsData[i].myHorizontalDeflectionAngle;
 

@@ -158,6 +158,23 @@ namespace lorsaRen
                 if (myMessageHandlers.ContainsKey(messageType) == false)
                     sendSubscribe(messageType, false, uniClsName);
             }
+            else if (uniClsName != "")
+            {
+                Dictionary<string, MessageDelegate> handlers =
+                    messageType == UniversalHlaObjDiscoveryMessage.theName ? myUniDiscoveredHandlers :
+                    messageType == UniversalHlaObjRemovedMessage.theName ? myUniRemovedHandlers :
+                    messageType == UniversalHlaObjStateMessage.theName ? myUniUpdatedHandlers :
+                    messageType == UniversalHlaInteractionMessage.theName ? myUniInteractionHandlers : null;
+                if (handlers != null && handlers.ContainsKey(uniClsName))
+                {
+                    handlers[uniClsName] -= del;
+                    if (handlers[uniClsName] == null)
+                    {
+                        handlers.Remove(uniClsName);
+                        sendSubscribe(messageType, false, uniClsName);
+                    }
+                }
+            }
         }
 
         /**

@@ -47,7 +47,7 @@ namespace lorsaRen {
         }
 
         public static double absRealTime() {
-            return DateTime.Now.Second;
+            return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() / 1000.0;
         }
 
         public double initialTime {

@@ -617,13 +617,13 @@ public class Smoother : DeadReckoner
 	  double cosphic = 1.0 - cosphi;
 
 	  m[0, 0] = mo[0, 0]*cosphic + cosphi;
-	  m[0, 1] = mo[0, 1]*cosphic - r[2]*sinphi;
-	  m[0, 2] = mo[0, 2]*cosphic + r[1]*sinphi;
-	  m[1, 0] = mo[1, 0]*cosphic + r[2]*sinphi;
+	  m[0, 1] = mo[0, 1]*cosphic - n[2]*sinphi;
+	  m[0, 2] = mo[0, 2]*cosphic + n[1]*sinphi;
+	  m[1, 0] = mo[1, 0]*cosphic + n[2]*sinphi;
 	  m[1, 1] = mo[1, 1]*cosphic + cosphi;
-	  m[1, 2] = mo[1, 2]*cosphic - r[0]*sinphi;
-	  m[2, 0] = mo[2, 0]*cosphic - r[1]*sinphi;
-	  m[2, 1] = mo[2, 1]*cosphic + r[0]*sinphi;
+	  m[1, 2] = mo[1, 2]*cosphic - n[0]*sinphi;
+	  m[2, 0] = mo[2, 0]*cosphic - n[1]*sinphi;
+	  m[2, 1] = mo[2, 1]*cosphic + n[0]*sinphi;
 	  m[2, 2] = mo[2, 2]*cosphic + cosphi;
     }
     private void rotAngleAndAxisFromRotMatrix(ref Vector3d n, ref double phi, Matrix3d m)

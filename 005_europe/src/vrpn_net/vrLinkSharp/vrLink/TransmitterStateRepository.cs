@@ -150,6 +150,7 @@ public class TransmitterStateRepository : StateRepository
     internal void update(TransmitterStateMessage sm)
     {
         timeStamp = sm.timeStamp;
+        hostGlobalIdentifier = sm.hostGlobalIdentifier;
         hostEntityIdentifier = sm.hostEntityIdentifier;
         radioEntityType = sm.radioEntityType;
         radioId = sm.embeddedIndex;
