@@ -39,6 +39,15 @@ namespace Tests
             var init = new f18.f18Init(new[] { "-T", "1:2:225:1:3:0:0", "--f18Markings", "TEST-F18" }, "f18");
             Assert.Equal("1:2:225:1:3:0:0", init.entityTypeString);
             Assert.Equal("TEST-F18", init.markings);
+
+            // a config file named on the command line is read; the command line still wins
+            string file = Path.Combine(Path.GetTempPath(), "f18-test-config.xml");
+            File.WriteAllText(file, "<VR-Link-F18><settings><f18Markings>FILE-F18</f18Markings>" +
+                "<entityTypeStr>1:2:225:1:1:0:0</entityTypeStr><autoRoll>0</autoRoll><disConnection /></settings></VR-Link-F18>");
+            init = new f18.f18Init(new[] { "-c", file, "-T", "1:2:225:1:3:0:0" }, "f18");
+            Assert.Equal("FILE-F18", init.markings);
+            Assert.Equal("1:2:225:1:3:0:0", init.entityTypeString);
+            Assert.False(init.autoRoll);
         }
 
         [Fact]
@@ -139,6 +148,8 @@ namespace Tests
             Assert.True(VrLinkTests.drainUntil(conn, () => sim.isDestroyed));
             Assert.Equal(DamageState.DESTROYED, sim.ESR.damageState);
             Assert.Equal(0.0, sim.speed);
+            tick(conn, sim, 5);
+            Assert.Equal(0.0, sim.vel.Length);
         }
     }
 }

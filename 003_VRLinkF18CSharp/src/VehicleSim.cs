@@ -354,6 +354,7 @@ namespace f18 {
             myAccel = Vector3d.Zero;
             myRotRate = Vector3d.Zero;
             myTurnRate = 0.0;
+            myScalarAccel = 0.0;
             mySpeed = 0.0;
             myIsDestroyed = true;
             myTimeDestroyed = myExConn.clock.simTime;

@@ -29,7 +29,7 @@ namespace f18
         public static bool setBoolValue(XmlNode n)
         {
             string value = setStringValue(n);
-            return value == "1" || bool.Parse(value);
+            return value == "1" || (value != "0" && bool.Parse(value));
         }
 
         public static Vector3d setVectorValue(XmlNode n)

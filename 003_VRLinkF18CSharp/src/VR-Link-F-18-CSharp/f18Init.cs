@@ -61,6 +61,9 @@ namespace f18
             myMtlAutoRoll = 1;
             myMtlHaveArtParts = 0;
             myMtlInitialPosition = new Vector3d(0, 0, -1230);
+            int configArg = cmdArgs.FindIndex(a => a == "-c" || a == "--configFile");
+            if (configArg >= 0)
+                myConfigFilename = cmdArgs[configArg + 1];
             loadF18File();
             parseCmdLine();
         }
