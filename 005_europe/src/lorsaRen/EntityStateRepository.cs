@@ -607,11 +607,13 @@ namespace lorsaRen
             {
                 Approximator tmp = approximator;
                 approximator = dr;
-                approximator.setLocation(tmp?.locationAtTimeOfValidity ?? lastSetWorldPosition, tmp?.timeOfLastLocationValidity ?? clock.simTime);
-                approximator.setVelocity(tmp?.velocityAtTimeOfValidity ?? lastSetVelocity, tmp?.timeOfLastLocationValidity ?? clock.simTime);
-                approximator.setAcceleration(lastSetAcceleration, tmp?.timeOfLastLocationValidity ?? clock.simTime);
-                approximator.setOrientation(tmp?.orientationAtTimeOfValidity ?? lastSetworldOrientation, tmp?.timeOfLastOrientationValidity ?? clock.simTime);
-                approximator.setRotationalVelocity(lastSetRotationalVelocity, tmp?.timeOfLastOrientationValidity ?? clock.simTime);
+                double locationTime = tmp?.timeOfLastLocationValidity ?? clock.simTime;
+                double orientationTime = tmp?.timeOfLastOrientationValidity ?? clock.simTime;
+                approximator.setLocation(tmp?.locationAtTimeOfValidity ?? lastSetWorldPosition, locationTime);
+                approximator.setVelocity(tmp?.velocityAtTimeOfValidity ?? lastSetVelocity, locationTime);
+                approximator.setAcceleration(lastSetAcceleration, locationTime);
+                approximator.setOrientation(tmp?.orientationAtTimeOfValidity ?? lastSetworldOrientation, orientationTime);
+                approximator.setRotationalVelocity(lastSetRotationalVelocity, orientationTime);
             }
             else
             {
