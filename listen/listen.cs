@@ -27,39 +27,38 @@ namespace listen_Sharp {
     static void Main(string[] args) {
       // get the process id.  We will use this as the application ID.
       int procId = Process.GetCurrentProcess().Id;
-      procId.ToString();
       String title = "listen-Sharp";
       title += procId;
 
       // Process the command line before anything else
-      ApplicationInitializer initMore = new ApplicationInitializer(args);
-      List<string> remainingArgs = new List<string>(initMore.cmdArgs);
-      if (initMore.connectionParseFail) {
+      ApplicationInitializer appInit = new ApplicationInitializer(args);
+      List<string> remainingArgs = new List<string>(appInit.cmdArgs);
+      if (appInit.connectionParseFail) {
         return; // Error messages already printed
       }
       ///////// Set application specific default information here ///////////////
-      if (initMore.exConnInit.connectionType == ExerciseConnection.ConnectionType.DIS) {
+      if (appInit.exConnInit.connectionType == ExerciseConnection.ConnectionType.DIS) {
         // DIS protocol version to use
-        DisExerciseConnectionInitializer disInit = (DisExerciseConnectionInitializer)initMore.exConnInit;
+        DisExerciseConnectionInitializer disInit = (DisExerciseConnectionInitializer)appInit.exConnInit;
         disInit.disVersion = 7;
-      } else if (initMore.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA13) {
-        Hla13ExerciseConnectionInitializer hla13Init = (Hla13ExerciseConnectionInitializer)initMore.exConnInit;
+      } else if (appInit.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA13) {
+        Hla13ExerciseConnectionInitializer hla13Init = (Hla13ExerciseConnectionInitializer)appInit.exConnInit;
         hla13Init.rprVersion = 2.0; // RPR FOM version to use
         hla13Init.federationName = "MAK-ONE-2025";
         hla13Init.fedFilename = "MAK-RPR2-1-10.fed";
-      } else if (initMore.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA1516) {
-        Hla1516ExerciseConnectionInitializer hla16Init = (Hla1516ExerciseConnectionInitializer)initMore.exConnInit;
+      } else if (appInit.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA1516) {
+        Hla1516ExerciseConnectionInitializer hla16Init = (Hla1516ExerciseConnectionInitializer)appInit.exConnInit;
         hla16Init.rprVersion = 2.0; // RPR FOM version to use
         hla16Init.federationName = "MAK-ONE-2025";
         hla16Init.fedFilename = "MAK-RPR2-1-10.xml";
-      } else if (initMore.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA1516E) {
-        Hla1516eExerciseConnectionInitializer hla16eInit = (Hla1516eExerciseConnectionInitializer)initMore.exConnInit;
+      } else if (appInit.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA1516E) {
+        Hla1516eExerciseConnectionInitializer hla16eInit = (Hla1516eExerciseConnectionInitializer)appInit.exConnInit;
         hla16eInit.rprVersion = 2.0;
         hla16eInit.federationName = "MAK-ONE-2025";
         hla16eInit.fedFilename = "RPR_FOM_v2.0_1516-2010.xml";
         hla16eInit.federateType = title;
         List<string>
-        xmlType = new List<string>(new string[] {"NETN-BASE.xml",
+        fomModules = new List<string>(new string[] {"NETN-BASE.xml",
                                         "NETN-ETR.xml",
                                         "NETN-Physical.xml",
                                         "NETN-METOC.xml",
@@ -76,15 +75,15 @@ namespace listen_Sharp {
                                         "MAK-DER-1_evolved.xml",
                                         "RPR-Enumerations_Experimental_IFF.xml",
                                         "RPR-MAK_Experimental_IFF-4.xml"});
-        hla16eInit.fomModules = xmlType;
-      } else if (initMore.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA4) {
-        Hla4ExerciseConnectionInitializer hla4Init = (Hla4ExerciseConnectionInitializer)initMore.exConnInit;
+        hla16eInit.fomModules = fomModules;
+      } else if (appInit.exConnInit.connectionType == ExerciseConnection.ConnectionType.HLA4) {
+        Hla4ExerciseConnectionInitializer hla4Init = (Hla4ExerciseConnectionInitializer)appInit.exConnInit;
         hla4Init.rprVersion = 2.0;
         hla4Init.federationName = "MAK-ONE-2025";
         hla4Init.fedFilename = "RPR_FOM_v2.0_1516-2010.xml";
         hla4Init.federateType = title;
         List<string>
-        xmlType = new List<string>(new string[] {"NETN-BASE.xml",
+        fomModules = new List<string>(new string[] {"NETN-BASE.xml",
                                         "NETN-ETR.xml",
                                         "NETN-Physical.xml",
                                         "NETN-METOC.xml",
@@ -101,15 +100,15 @@ namespace listen_Sharp {
                                         "MAK-DER-1_evolved.xml",
                                         "RPR-Enumerations_Experimental_IFF.xml",
                                         "RPR-MAK_Experimental_IFF-4.xml"});
-        hla4Init.fomModules = xmlType;
+        hla4Init.fomModules = fomModules;
       }
       ////////////////// End specific set up /////////////
-      if (initMore.parseCmdLine(remainingArgs) == 0) {
+      if (appInit.parseCmdLine(remainingArgs) == 0) {
         return; // Error messages already printed
       }
       // Establish connection to exercise
-      initMore.setApplicationId(procId);
-      ExerciseConnection exConn = new ExerciseConnection(initMore.exConnInit);
+      appInit.setApplicationId(procId);
+      ExerciseConnection exConn = new ExerciseConnection(appInit.exConnInit);
 
       listen mainClass = new listen();
       mainClass.init(exConn);
