@@ -11,7 +11,6 @@ namespace talk_Sharp
         static void Main(string[] args)
         {
             int appId = Process.GetCurrentProcess().Id;
-            appId.ToString();
             String fedType = "talk-Sharp" + appId;
 
             ApplicationInitializer appInit = new ApplicationInitializer(args);
@@ -98,23 +97,22 @@ namespace talk_Sharp
             appInit.setApplicationId(appId);
 
             ExerciseConnection exConn = new ExerciseConnection(appInit.exConnInit);
-            EntityType ammo_type = new EntityType(1, 2, 225, 1, 9, 0, 0);
+            EntityType entityType = new EntityType(1, 2, 225, 1, 9, 0, 0);
             EntityPublisher epub = new EntityPublisher(exConn);
             EntityStateRepository esr = epub.esr;
-            esr.type = ammo_type;
-            esr.guise = ammo_type;
+            esr.type = entityType;
+            esr.guise = entityType;
             esr.id = String.Format("{0}:{1}:{2}", appInit.siteId, appInit.hostId, exConn.nextEventId());
             esr.entityIdentifier = esr.id;
 
             // Define an ENU trans into topocentric coordinates with the
             // topo origin on the ocean surface.
-            CoordinateTransform enuToTopo = new CoordinateTransform();
             double originLat = MathHelper.DegreesToRadians(35.69976);
             double originLong = MathHelper.DegreesToRadians(-121.326577);
-            enuToTopo = CoordinateTransform.inverse(CoordinateTransform.geocToTopoTransform(originLat, originLong));
+            CoordinateTransform topoToGeoc = CoordinateTransform.inverse(CoordinateTransform.geocToTopoTransform(originLat, originLong));
 
             esr.markingText = "VR-Link";
-            esr.worldOrientation = enuToTopo.eulerTrans( new TaitBryan(0.0,0.0,0.0) );
+            esr.worldOrientation = topoToGeoc.eulerTrans( new TaitBryan(0.0,0.0,0.0) );
 
             Vector3d pos = new Vector3d( 0.0, 0.0, -100.0 );
             Vector3f velocity = new Vector3f( 20f, 0.0f, 0.0f );
@@ -138,8 +136,8 @@ namespace talk_Sharp
                 clk.setSimTime(next_time);
                 exConn.drainInput(-1);
 
-                esr.worldPosition = enuToTopo.coordTrans(pos);
-                esr.worldVelocity = enuToTopo.vecTrans(velocity);
+                esr.worldPosition = topoToGeoc.coordTrans(pos);
+                esr.worldVelocity = topoToGeoc.vecTrans(velocity);
 
                 epub.tick(tick);
 
