@@ -11,30 +11,30 @@ namespace f18
     /// </summary>
     static class XMLHelper
     {
-        public static string setStringValue(XmlNode n)
+        public static string getStringValue(XmlNode n)
         {
             return n.InnerText.Trim();
         }
 
-        public static int setIntValue(XmlNode n)
+        public static int getIntValue(XmlNode n)
         {
-            return int.Parse(setStringValue(n), CultureInfo.InvariantCulture);
+            return int.Parse(getStringValue(n), CultureInfo.InvariantCulture);
         }
 
-        public static double setDoubleValue(XmlNode n)
+        public static double getDoubleValue(XmlNode n)
         {
-            return double.Parse(setStringValue(n), CultureInfo.InvariantCulture);
+            return double.Parse(getStringValue(n), CultureInfo.InvariantCulture);
         }
 
-        public static bool setBoolValue(XmlNode n)
+        public static bool getBoolValue(XmlNode n)
         {
-            string value = setStringValue(n);
+            string value = getStringValue(n);
             return value == "1" || (value != "0" && bool.Parse(value));
         }
 
-        public static Vector3d setVectorValue(XmlNode n)
+        public static Vector3d getVectorValue(XmlNode n)
         {
-            string[] values = setStringValue(n).Split(new[] { ',', ' ', '\t', '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] values = getStringValue(n).Split(new[] { ',', ' ', '\t', '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
             return new Vector3d(double.Parse(values[0], CultureInfo.InvariantCulture),
                                 double.Parse(values[1], CultureInfo.InvariantCulture),
                                 double.Parse(values[2], CultureInfo.InvariantCulture));

@@ -16,7 +16,6 @@ namespace f18 {
 
         static void Main(string[] args) {
             int pid = Process.GetCurrentProcess().Id;
-            pid.ToString();
             string name = "VR-Link F18";
             name += pid;
             f18Init init = new f18Init(args, name);
@@ -115,8 +114,6 @@ namespace f18 {
 
             double simTime = 0.0;
             Clock exClock = exConn.clock;
-            DeadReckoner dr = new DeadReckoner();
-            dr.algorithm = (DeadReckonTypes)init.deadReckonAlgorithm;
 
             bool running = true;
 

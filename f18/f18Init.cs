@@ -87,92 +87,92 @@ namespace f18
                     switch (child.Name)
                     {
                         case "initialPosition":
-                            myInitialPosition = XMLHelper.setVectorValue(child);
+                            myInitialPosition = XMLHelper.getVectorValue(child);
                             break;
 
                         case "lispFile":
                         case "configFile":
-                            myConfigFilename = XMLHelper.setStringValue(child);
+                            myConfigFilename = XMLHelper.getStringValue(child);
                             break;
 
                         case "deadReckonAlgorithm":
-                            myDeadReckonAlgorithm = XMLHelper.setIntValue(child);
+                            myDeadReckonAlgorithm = XMLHelper.getIntValue(child);
                             break;
 
                         case "initialTRadius":
-                            myInitialTurnRadius = XMLHelper.setDoubleValue(child);
+                            myInitialTurnRadius = XMLHelper.getDoubleValue(child);
                             break;
 
                         case "initialSpeed":
-                            myInitialSpeed = XMLHelper.setDoubleValue(child);
+                            myInitialSpeed = XMLHelper.getDoubleValue(child);
                             break;
 
                         case "entityTypeStr":
-                            myEntityTypeString = XMLHelper.setStringValue(child);
+                            myEntityTypeString = XMLHelper.getStringValue(child);
                             break;
 
                         case "f18Markings":
-                            myMarkings = XMLHelper.setStringValue(child);
+                            myMarkings = XMLHelper.getStringValue(child);
                             break;
 
                         case "f18Name":
-                            myName = XMLHelper.setStringValue(child);
+                            myName = XMLHelper.getStringValue(child);
                             break;
 
                         case "destroyedToFinalDelay":
-                            myDestroyedToFinalDelay = XMLHelper.setDoubleValue(child);
+                            myDestroyedToFinalDelay = XMLHelper.getDoubleValue(child);
                             break;
 
                         case "initialHeading":
-                            myInitialHeading = XMLHelper.setDoubleValue(child);
+                            myInitialHeading = XMLHelper.getDoubleValue(child);
                             break;
 
                         case "topoOrigin":
-                            myTopoOrigin = XMLHelper.setStringValue(child);
+                            myTopoOrigin = XMLHelper.getStringValue(child);
                             break;
 
                         case "worldPos":
-                            myWorldPosition = XMLHelper.setVectorValue(child);
+                            myWorldPosition = XMLHelper.getVectorValue(child);
                             break;
 
                         case "lethalDetonationRange":
-                            myLethalDetonationRange = XMLHelper.setDoubleValue(child);
+                            myLethalDetonationRange = XMLHelper.getDoubleValue(child);
                             break;
 
                         case "munitionFlightTime":
-                            myMunitionFlightTime = XMLHelper.setDoubleValue(child);
+                            myMunitionFlightTime = XMLHelper.getDoubleValue(child);
                             break;
 
                         case "initialPitch":
-                            myInitialPitch = XMLHelper.setDoubleValue(child);
+                            myInitialPitch = XMLHelper.getDoubleValue(child);
                             break;
 
                         case "initialRoll":
-                            myInitialRoll = XMLHelper.setDoubleValue(child);
+                            myInitialRoll = XMLHelper.getDoubleValue(child);
                             break;
 
                         case "autoRoll":
-                            myAutoRoll = XMLHelper.setBoolValue(child);
+                            myAutoRoll = XMLHelper.getBoolValue(child);
                             break;
 
                         case "entNum":
-                            myEntityNumber = XMLHelper.setIntValue(child);
+                            myEntityNumber = XMLHelper.getIntValue(child);
                             break;
 
                         case "haveArtParts":
-                            myHaveArtParts = XMLHelper.setBoolValue(child);
+                            myHaveArtParts = XMLHelper.getBoolValue(child);
                             break;
 
                         case "refLatitude":
-                            myRefLatitude = XMLHelper.setDoubleValue(child);
+                            myRefLatitude = XMLHelper.getDoubleValue(child);
                             break;
 
                         case "refLongitude":
-                            myRefLongitude = XMLHelper.setDoubleValue(child);
+                            myRefLongitude = XMLHelper.getDoubleValue(child);
                             break;
 
                         case "deltaTime":
-                            myDeltaTime = XMLHelper.setDoubleValue(child);
+                            myDeltaTime = XMLHelper.getDoubleValue(child);
                             break;
 
                         case "#comment":
@@ -194,22 +194,22 @@ namespace f18
                         switch (childNode.Name)
                         {
                             case "disPort":
-                                ((DisExerciseConnectionInitializer)exConnInit).port = XMLHelper.setIntValue(childNode);
+                                ((DisExerciseConnectionInitializer)exConnInit).port = XMLHelper.getIntValue(childNode);
                                 break;
                             case "exerciseId":
-                                ((DisExerciseConnectionInitializer)exConnInit).exercise = XMLHelper.setIntValue(childNode);
+                                ((DisExerciseConnectionInitializer)exConnInit).exercise = XMLHelper.getIntValue(childNode);
                                 break;
                             case "siteId":
-                                ((DisExerciseConnectionInitializer)exConnInit).site = XMLHelper.setIntValue(childNode);
+                                ((DisExerciseConnectionInitializer)exConnInit).site = XMLHelper.getIntValue(childNode);
                                 break;
                             case "appNumber":
-                                ((DisExerciseConnectionInitializer)exConnInit).application = XMLHelper.setIntValue(childNode);
+                                ((DisExerciseConnectionInitializer)exConnInit).application = XMLHelper.getIntValue(childNode);
                                 break;
                             case "destAddrString":
-                                ((DisExerciseConnectionInitializer)exConnInit).destinationAddress = XMLHelper.setStringValue(childNode);
+                                ((DisExerciseConnectionInitializer)exConnInit).destinationAddress = XMLHelper.getStringValue(childNode);
                                 break;
                             case "deviceAddress":
-                                ((DisExerciseConnectionInitializer)exConnInit).deviceAddress = XMLHelper.setStringValue(childNode);
+                                ((DisExerciseConnectionInitializer)exConnInit).deviceAddress = XMLHelper.getStringValue(childNode);
                                 break;
                             case "#comment":
                                 break;
@@ -223,22 +223,22 @@ namespace f18
                         switch (childNode.Name)
                         {
                             case "deviceAddress":
-                                ((Hla13ExerciseConnectionInitializer)exConnInit).deviceAddress = XMLHelper.setStringValue(childNode);
+                                ((Hla13ExerciseConnectionInitializer)exConnInit).deviceAddress = XMLHelper.getStringValue(childNode);
                                 break;
                             case "federateType":
-                                ((Hla13ExerciseConnectionInitializer)exConnInit).federateType = XMLHelper.setStringValue(childNode);
+                                ((Hla13ExerciseConnectionInitializer)exConnInit).federateType = XMLHelper.getStringValue(childNode);
                                 break;
                             case "execName":
-                                ((Hla13ExerciseConnectionInitializer)exConnInit).federationName = XMLHelper.setStringValue(childNode);
+                                ((Hla13ExerciseConnectionInitializer)exConnInit).federationName = XMLHelper.getStringValue(childNode);
                                 break;
                             case "rprFomVersion":
-                                ((Hla13ExerciseConnectionInitializer)exConnInit).rprVersion = XMLHelper.setDoubleValue(childNode);
+                                ((Hla13ExerciseConnectionInitializer)exConnInit).rprVersion = XMLHelper.getDoubleValue(childNode);
                                 break;
                             case "fedFileName":
-                                ((Hla13ExerciseConnectionInitializer)exConnInit).fedFilename = XMLHelper.setStringValue(childNode);
+                                ((Hla13ExerciseConnectionInitializer)exConnInit).fedFilename = XMLHelper.getStringValue(childNode);
                                 break;
                             case "fomMapperLib":
-                                ((Hla13ExerciseConnectionInitializer)exConnInit).fomMapper = XMLHelper.setStringValue(childNode);
+                                ((Hla13ExerciseConnectionInitializer)exConnInit).fomMapper = XMLHelper.getStringValue(childNode);
                                 break;
                             case "#comment":
                                 break;
@@ -253,22 +253,22 @@ namespace f18
                         switch (childNode.Name)
                         {
                             case "deviceAddress":
-                                ((Hla1516ExerciseConnectionInitializer)exConnInit).deviceAddress = XMLHelper.setStringValue(childNode);
+                                ((Hla1516ExerciseConnectionInitializer)exConnInit).deviceAddress = XMLHelper.getStringValue(childNode);
                                 break;
                             case "federateType":
-                                ((Hla1516ExerciseConnectionInitializer)exConnInit).federateType = XMLHelper.setStringValue(childNode);
+                                ((Hla1516ExerciseConnectionInitializer)exConnInit).federateType = XMLHelper.getStringValue(childNode);
                                 break;
                             case "execName":
-                                ((Hla1516ExerciseConnectionInitializer)exConnInit).federationName = XMLHelper.setStringValue(childNode);
+                                ((Hla1516ExerciseConnectionInitializer)exConnInit).federationName = XMLHelper.getStringValue(childNode);
                                 break;
                             case "rprFomVersion":
-                                ((Hla1516ExerciseConnectionInitializer)exConnInit).rprVersion = XMLHelper.setDoubleValue(childNode);
+                                ((Hla1516ExerciseConnectionInitializer)exConnInit).rprVersion = XMLHelper.getDoubleValue(childNode);
                                 break;
                             case "fedFileName":
-                                ((Hla1516ExerciseConnectionInitializer)exConnInit).fedFilename = XMLHelper.setStringValue(childNode);
+                                ((Hla1516ExerciseConnectionInitializer)exConnInit).fedFilename = XMLHelper.getStringValue(childNode);
                                 break;
                             case "fomMapperLib":
-                                ((Hla1516ExerciseConnectionInitializer)exConnInit).fomMapper = XMLHelper.setStringValue(childNode);
+                                ((Hla1516ExerciseConnectionInitializer)exConnInit).fomMapper = XMLHelper.getStringValue(childNode);
                                 break;
                             case "#comment":
                                 break;
@@ -283,31 +283,31 @@ namespace f18
                         switch (childNode.Name)
                         {
                             case "deviceAddress":
-                                ((Hla1516eExerciseConnectionInitializer)exConnInit).deviceAddress = XMLHelper.setStringValue(childNode);
+                                ((Hla1516eExerciseConnectionInitializer)exConnInit).deviceAddress = XMLHelper.getStringValue(childNode);
                                 break;
                             case "federateType":
-                                ((Hla1516eExerciseConnectionInitializer)exConnInit).federateType = XMLHelper.setStringValue(childNode);
+                                ((Hla1516eExerciseConnectionInitializer)exConnInit).federateType = XMLHelper.getStringValue(childNode);
                                 break;
                             case "execName":
-                                ((Hla1516eExerciseConnectionInitializer)exConnInit).federationName = XMLHelper.setStringValue(childNode);
+                                ((Hla1516eExerciseConnectionInitializer)exConnInit).federationName = XMLHelper.getStringValue(childNode);
                                 break;
                             case "rprFomVersion":
-                                ((Hla1516eExerciseConnectionInitializer)exConnInit).rprVersion = XMLHelper.setDoubleValue(childNode);
+                                ((Hla1516eExerciseConnectionInitializer)exConnInit).rprVersion = XMLHelper.getDoubleValue(childNode);
                                 break;
                             case "fedFileName":
-                                ((Hla1516eExerciseConnectionInitializer)exConnInit).fedFilename = XMLHelper.setStringValue(childNode);
+                                ((Hla1516eExerciseConnectionInitializer)exConnInit).fedFilename = XMLHelper.getStringValue(childNode);
                                 break;
                             case "fomMapperLib":
-                                ((Hla1516eExerciseConnectionInitializer)exConnInit).fomMapper = XMLHelper.setStringValue(childNode);
+                                ((Hla1516eExerciseConnectionInitializer)exConnInit).fomMapper = XMLHelper.getStringValue(childNode);
                                 break;
                             case "federateName":
-                                ((Hla1516eExerciseConnectionInitializer)exConnInit).federateName = XMLHelper.setStringValue(childNode);
+                                ((Hla1516eExerciseConnectionInitializer)exConnInit).federateName = XMLHelper.getStringValue(childNode);
                                 break;
                             case "mimModule":
-                                ((Hla1516eExerciseConnectionInitializer)exConnInit).mim = XMLHelper.setStringValue(childNode);
+                                ((Hla1516eExerciseConnectionInitializer)exConnInit).mim = XMLHelper.getStringValue(childNode);
                                 break;
                             case "fomModules":
-                                ((Hla1516eExerciseConnectionInitializer)exConnInit).fomModules.Add(XMLHelper.setStringValue(childNode));
+                                ((Hla1516eExerciseConnectionInitializer)exConnInit).fomModules.Add(XMLHelper.getStringValue(childNode));
                                 break;
                             case "#comment":
                                 break;
@@ -321,31 +321,31 @@ namespace f18
                         switch (childNode.Name)
                         {
                             case "deviceAddress":
-                                ((Hla4ExerciseConnectionInitializer)exConnInit).deviceAddress = XMLHelper.setStringValue(childNode);
+                                ((Hla4ExerciseConnectionInitializer)exConnInit).deviceAddress = XMLHelper.getStringValue(childNode);
                                 break;
                             case "federateType":
-                                ((Hla4ExerciseConnectionInitializer)exConnInit).federateType = XMLHelper.setStringValue(childNode);
+                                ((Hla4ExerciseConnectionInitializer)exConnInit).federateType = XMLHelper.getStringValue(childNode);
                                 break;
                             case "execName":
-                                ((Hla4ExerciseConnectionInitializer)exConnInit).federationName = XMLHelper.setStringValue(childNode);
+                                ((Hla4ExerciseConnectionInitializer)exConnInit).federationName = XMLHelper.getStringValue(childNode);
                                 break;
                             case "rprFomVersion":
-                                ((Hla4ExerciseConnectionInitializer)exConnInit).rprVersion = XMLHelper.setDoubleValue(childNode);
+                                ((Hla4ExerciseConnectionInitializer)exConnInit).rprVersion = XMLHelper.getDoubleValue(childNode);
                                 break;
                             case "fedFileName":
-                                ((Hla4ExerciseConnectionInitializer)exConnInit).fedFilename = XMLHelper.setStringValue(childNode);
+                                ((Hla4ExerciseConnectionInitializer)exConnInit).fedFilename = XMLHelper.getStringValue(childNode);
                                 break;
                             case "fomMapperLib":
-                                ((Hla4ExerciseConnectionInitializer)exConnInit).fomMapper = XMLHelper.setStringValue(childNode);
+                                ((Hla4ExerciseConnectionInitializer)exConnInit).fomMapper = XMLHelper.getStringValue(childNode);
                                 break;
                             case "federateName":
-                                ((Hla4ExerciseConnectionInitializer)exConnInit).federateName = XMLHelper.setStringValue(childNode);
+                                ((Hla4ExerciseConnectionInitializer)exConnInit).federateName = XMLHelper.getStringValue(childNode);
                                 break;
                             case "mimModule":
-                                ((Hla4ExerciseConnectionInitializer)exConnInit).mim = XMLHelper.setStringValue(childNode);
+                                ((Hla4ExerciseConnectionInitializer)exConnInit).mim = XMLHelper.getStringValue(childNode);
                                 break;
                             case "fomModules":
-                                ((Hla4ExerciseConnectionInitializer)exConnInit).fomModules.Add(XMLHelper.setStringValue(childNode));
+                                ((Hla4ExerciseConnectionInitializer)exConnInit).fomModules.Add(XMLHelper.getStringValue(childNode));
                                 break;
                             case "#comment":
                                 break;

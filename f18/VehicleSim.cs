@@ -1,6 +1,5 @@
 using System;
 using lorsaRen;
-using ArtPartList = System.Collections.Generic.List<lorsaRen.ArtPart>;
 
 namespace f18 {
     public class VehicleSim {
@@ -188,8 +187,6 @@ namespace f18 {
 
             myEmissionsEnabled = false;
 
-            myFire = null;
-
             myHaveArtParts = haveArtParts;
 
             fireDelegate = new MessageDelegate(processFireMessage);
@@ -248,8 +245,6 @@ namespace f18 {
             myTurretAzRate = 0.0F;
             myGunElev = 0.0F;
             if (myHaveArtParts) {
-                ArtPartList parts = myESR.articulatedParts;
-
                 ArtPart turret = myESR.getArticulatedPart(ArtPartType.PrimaryTurret1);
                 ArtPart gun = myESR.getArticulatedPart(ArtPartType.PrimaryGun1);
                 gun.myAttachedTo = turret.myId;
@@ -377,8 +372,7 @@ namespace f18 {
         }
 
         public void fireMunition() {
-            ReflectedEntity other = null;
-            other = nearestEntity(myEntityPub.esr.id, myEntityPub.esr.worldPosition, myRel);
+            ReflectedEntity other = nearestEntity(myEntityPub.esr.id, myEntityPub.esr.worldPosition, myRel);
             if (other != null) {
                 fireMunition(other.esr.id);
             }
@@ -398,7 +392,6 @@ namespace f18 {
             myFire.rate = 0;
             myFire.warheadType = FireMessage.WarheadType.OTHER;
 
-            myFire.munitionType = new EntityType(2, 1, 225, 1, 1, 0, 0);
             myFire.eventId = exConn.nextEventId();
             myFire.worldPosition = ESR.worldPosition;
             myFire.velocity = ESR.worldVelocity;
@@ -476,7 +469,7 @@ namespace f18 {
 
                 // Create emitter
                 myEmitterPub = new EmitterPublisher(myExConn);
-                myEmitterPub.esr.emitterIdNumber = (byte)1;
+                myEmitterPub.esr.emitterIdNumber = 1;
                 myEmitterPub.esr.hostGlobalIdentifier = myESR.id;
                 myEmitterPub.esr.hostEntityIdentifier = myESR.id;
                 // Mount emitter up near the nose (which is roughly on the x-axis).
@@ -487,7 +480,7 @@ namespace f18 {
 
                 // Create beam
                 myBeamPub = new BeamPublisher(myExConn);
-                myBeamPub.bsr.beamIdNumber = (byte)1;
+                myBeamPub.bsr.beamIdNumber = 1;
                 myBeamPub.bsr.emitterIdNumber = myEmitterPub.esr.emitterIdNumber;
                 myBeamPub.bsr.hostGlobalIdentifier = myESR.id;
                 myBeamPub.bsr.beamFunction = 0;
@@ -531,7 +524,7 @@ namespace f18 {
             return myExConn.nextEventId().ToString() + myESR.entityIdentifier;
         }
 
-        public void setLethatlDetonationRange(double range) {
+        public void setLethalDetonationRange(double range) {
             theLethalDetonationRange = range;
         }
 
