@@ -9,7 +9,7 @@ namespace DIS
         {
             recordType = d[0];
             int pos = 1;
-            recordSpecificFields = new byte[(15)];
+            recordSpecificFields = new byte[15];
             for (int i = 0; i < recordSpecificFields.Length; i++)
             {
                 recordSpecificFields[i] = d[pos];

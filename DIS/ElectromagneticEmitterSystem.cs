@@ -25,7 +25,7 @@ namespace DIS
         {
             systemDataLength = d[0];
             numberOfBeams = d[1];
-            padding = (ushort) BigEndianConverter.ReadInt16(d, 2);
+            padding = BigEndianConverter.ReadUInt16(d, 2);
             emitterSystem = new EmitterSystem(d, 4);
             location = DecoderFactory.decode<Vector3>(d, 8);
 
@@ -33,8 +33,7 @@ namespace DIS
             int pos = 20;
             for(int i = 0; i < numberOfBeams; i++)
             {
-                Span<byte> data = d.Slice(pos);
-                beams[i] = new EEBeam(data);
+                beams[i] = new EEBeam(d.Slice(pos));
                 pos += beams[i].getSizeInBytes();
             }
         }

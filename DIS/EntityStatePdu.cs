@@ -17,77 +17,77 @@ namespace DIS
 
       public EntityIdentifier entityId
       {
-          get { return (EntityIdentifier)DecoderFactory.decode<EntityIdentifier>(myData.bytes, 12, 0); }
+          get { return DecoderFactory.decode<EntityIdentifier>(myData.bytes, 12, 0); }
       }
 
       public byte forceId
       {
-          get { return (byte)DecoderFactory.decode<byte>(myData.bytes, 18, 0); }
+          get { return DecoderFactory.decode<byte>(myData.bytes, 18, 0); }
       }
 
       public byte artPartCount
       {
-          get { return (byte)DecoderFactory.decode<byte>(myData.bytes, 19, 0); }
+          get { return DecoderFactory.decode<byte>(myData.bytes, 19, 0); }
       }
 
       public EntityType entityType
       {
-          get { return (EntityType)DecoderFactory.decode<EntityType>(myData.bytes, 20, 0); }
+          get { return DecoderFactory.decode<EntityType>(myData.bytes, 20, 0); }
       }
 
       public EntityType guise
       {
-          get { return (EntityType)DecoderFactory.decode<EntityType>(myData.bytes, 28, 0); }
+          get { return DecoderFactory.decode<EntityType>(myData.bytes, 28, 0); }
       }
 
       public Vector3 linearVelocity
       {
-          get { return (Vector3)DecoderFactory.decode<Vector3>(myData.bytes, 36, 0); }
+          get { return DecoderFactory.decode<Vector3>(myData.bytes, 36, 0); }
       }
 
       public Vector3d location
       {
-          get { return (Vector3d)DecoderFactory.decode<Vector3d>(myData.bytes, 48, 0); }
+          get { return DecoderFactory.decode<Vector3d>(myData.bytes, 48, 0); }
       }
 
       public Vector3 orientation
       {
-          get { return (Vector3)DecoderFactory.decode<Vector3>(myData.bytes, 72, 0); }
+          get { return DecoderFactory.decode<Vector3>(myData.bytes, 72, 0); }
       }
 
       public uint appearance
       {
-          get { return (uint)DecoderFactory.decode<uint>(myData.bytes, 84, 0); }
+          get { return DecoderFactory.decode<uint>(myData.bytes, 84, 0); }
       }
 
       public byte deadReckoningAlgorithm
       {
-          get { return (byte)DecoderFactory.decode<byte>(myData.bytes, 88, 0); }
+          get { return DecoderFactory.decode<byte>(myData.bytes, 88, 0); }
       }
 
       public byte[] deadReckoningParameters
       {
-          get { return (byte[])DecoderFactory.decode<Byte[]>(myData.bytes, 89, 15); }
+          get { return DecoderFactory.decode<Byte[]>(myData.bytes, 89, 15); }
       }
 
       public Vector3 linearAcceleration
       {
-          get { return (Vector3)DecoderFactory.decode<Vector3>(myData.bytes, 104, 0); }
+          get { return DecoderFactory.decode<Vector3>(myData.bytes, 104, 0); }
       }
 
       public Vector3 angularVelocity
       {
-          get { return (Vector3)DecoderFactory.decode<Vector3>(myData.bytes, 116, 0); }
+          get { return DecoderFactory.decode<Vector3>(myData.bytes, 116, 0); }
       }
 
       public String markingText
       {
-          get { return (String)DecoderFactory.decode<String>(myData.bytes, 129, 11); }
+          get { return DecoderFactory.decode<String>(myData.bytes, 129, 11); }
       }
 
       public uint capabilities
       {
-          get { return (uint)DecoderFactory.decode<uint>(myData.bytes, 140, 0); }
+          get { return DecoderFactory.decode<uint>(myData.bytes, 140, 0); }
       }
 
       public ArticulatedPart[] artParts
@@ -98,7 +98,7 @@ namespace DIS
               int offset = 144;
               for (int idx = 0; idx < artPartCount; idx++)
               {
-                  rval[idx] = (ArticulatedPart)new ArticulatedPart(myData.bytes.AsSpan()[offset..]);
+                  rval[idx] = new ArticulatedPart(myData.bytes.AsSpan()[offset..]);
                   offset += rval[idx].size;
               }
               return rval;

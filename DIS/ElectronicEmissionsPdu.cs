@@ -15,22 +15,22 @@ namespace DIS
 
         public EntityIdentifier emittingEntityID
         {
-            get { return (EntityIdentifier)DecoderFactory.decode<EntityIdentifier>(myData.bytes, 12, 0); }
+            get { return DecoderFactory.decode<EntityIdentifier>(myData.bytes, 12, 0); }
         }
 
         public EventIdentifier eventID
         {
-            get { return (EventIdentifier)DecoderFactory.decode<EventIdentifier>(myData.bytes, 18, 0); }
+            get { return DecoderFactory.decode<EventIdentifier>(myData.bytes, 18, 0); }
         }
 
         public byte stateUpdateIndicator
         {
-            get { return (byte)myData.bytes[24]; }
+            get { return myData.bytes[24]; }
         }
 
         public byte numberOfSystems
         {
-            get { return (byte)myData.bytes[25]; }
+            get { return myData.bytes[25]; }
         }
 
         public ElectromagneticEmitterSystem[] electromagneticEmitterSystems
@@ -41,8 +41,7 @@ namespace DIS
                 int offset = 28;
                 for (int idx = 0; idx < numberOfSystems; idx++)
                 {
-                    Span<byte> tmp = myData.bytes.AsSpan()[offset..];
-                    rval[idx] = new ElectromagneticEmitterSystem(tmp);
+                    rval[idx] = new ElectromagneticEmitterSystem(myData.bytes.AsSpan()[offset..]);
                     offset += rval[idx].getSizeInBytes();
                 }
                 return rval;

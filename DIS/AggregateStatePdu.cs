@@ -25,7 +25,7 @@ namespace DIS
       {
         get
         {
-          return (EntityIdentifier)DecoderFactory.decode<EntityIdentifier>(myData.bytes, 12, 0);
+          return DecoderFactory.decode<EntityIdentifier>(myData.bytes, 12, 0);
         }
       }
 
@@ -69,7 +69,7 @@ namespace DIS
       {
         get
         {
-          return (uint)BigEndianConverter.ReadUInt32(myData.bytes, 28);
+          return BigEndianConverter.ReadUInt32(myData.bytes, 28);
         }
       }
 
@@ -135,7 +135,7 @@ namespace DIS
       {
         get
         {
-          return (ushort)BigEndianConverter.ReadUInt16(myData.bytes, 124);
+          return BigEndianConverter.ReadUInt16(myData.bytes, 124);
         }
       }
 
@@ -146,7 +146,7 @@ namespace DIS
       {
         get
         {
-          return (ushort)BigEndianConverter.ReadUInt16(myData.bytes, 126);
+          return BigEndianConverter.ReadUInt16(myData.bytes, 126);
         }
       }
 
@@ -157,7 +157,7 @@ namespace DIS
       {
         get
         {
-          return (ushort)BigEndianConverter.ReadUInt16(myData.bytes, 128);
+          return BigEndianConverter.ReadUInt16(myData.bytes, 128);
         }
       }
 
@@ -168,7 +168,7 @@ namespace DIS
       {
         get
         {
-          return (ushort)BigEndianConverter.ReadUInt16(myData.bytes, 130);
+          return BigEndianConverter.ReadUInt16(myData.bytes, 130);
         }
       }
 
@@ -179,7 +179,7 @@ namespace DIS
       {
           get
           {
-              return (uint)BigEndianConverter.ReadUInt32(myData.bytes, numberOfVariableDatumsOffset);
+              return BigEndianConverter.ReadUInt32(myData.bytes, numberOfVariableDatumsOffset);
           }
       }
 
@@ -193,7 +193,7 @@ namespace DIS
             EntityIdentifier[] rval = new EntityIdentifier[numberOfAggregateIds];
             int offset = 132;
             for (int idx = 0; idx < numberOfAggregateIds; idx++) {
-              rval[idx] = (EntityIdentifier)DecoderFactory.decode<EntityIdentifier>(myData.bytes, offset, 0);
+              rval[idx] = DecoderFactory.decode<EntityIdentifier>(myData.bytes, offset, 0);
               offset += rval[idx].size;
             }
             return rval;
@@ -212,7 +212,7 @@ namespace DIS
               int offset = variableDatumRecordsOffset;
               for (uint idx = 0; idx < count; idx++)
               {
-                  VariableDatum datum = (VariableDatum)new VariableDatum(myData.bytes.AsSpan()[offset..], VariableDatum.LengthDataType.Bits);
+                  VariableDatum datum = new VariableDatum(myData.bytes.AsSpan()[offset..], VariableDatum.LengthDataType.Bits);
                   rval.Add(datum);
                   offset += datum.size;
               }
@@ -231,7 +231,7 @@ namespace DIS
                 int offset = entityIdsOffset;
                 for (int idx = 0; idx < numberOfEntityIds; idx++)
                 {
-                    rval[idx] = (EntityIdentifier)DecoderFactory.decode<EntityIdentifier>(myData.bytes, offset, 0);
+                    rval[idx] = DecoderFactory.decode<EntityIdentifier>(myData.bytes, offset, 0);
                     offset += rval[idx].size;
                 }
                 return rval;
@@ -249,7 +249,7 @@ namespace DIS
                 int offset = silentEntitySystemsOffset;
                 for (int idx = 0; idx < numberOfSilentEntitySystems; idx++)
                 {
-                    rval[idx] = (SilentEntitySystem)DecoderFactory.decode<SilentEntitySystem>(myData.bytes, offset, 0);
+                    rval[idx] = DecoderFactory.decode<SilentEntitySystem>(myData.bytes, offset, 0);
                     offset += rval[idx].size;
                 }
                 return rval;

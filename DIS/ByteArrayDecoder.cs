@@ -9,9 +9,7 @@ namespace DIS
 
         public override object decode(Span<byte> d, int pos, int len = 0)
         {
-            var slice = d.Slice(pos, len);
-            byte[] ret = slice.ToArray();
-            return ret;
+            return d.Slice(pos, len).ToArray();
         }
     }
 }

@@ -13,7 +13,7 @@ namespace DIS {
 
     public EntityIdentifier designatingEntityID
     {
-        get { return (EntityIdentifier)DecoderFactory.decode<EntityIdentifier>(myData.bytes, 12, 0); }
+        get { return DecoderFactory.decode<EntityIdentifier>(myData.bytes, 12, 0); }
     }
     
   }

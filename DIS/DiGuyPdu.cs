@@ -12,7 +12,7 @@ namespace DIS {
     public DiGuyPdu(Datagram d) : base(d) { }
 
     public EntityIdentifier entityId {
-      get { return (EntityIdentifier)DecoderFactory.decode<EntityIdentifier>(myData.bytes, 16, 0); }
+      get { return DecoderFactory.decode<EntityIdentifier>(myData.bytes, 16, 0); }
     }
   }
 }

@@ -11,23 +11,23 @@ namespace DIS {
         public DataPdu(Datagram d) : base(d) { }
 
         public EntityIdentifier originatingId {
-            get { return (EntityIdentifier)DecoderFactory.decode<EntityIdentifier>(myData.bytes, 12, 0); }
+            get { return DecoderFactory.decode<EntityIdentifier>(myData.bytes, 12, 0); }
         }
 
         public EntityIdentifier receivingId {
-            get { return (EntityIdentifier)DecoderFactory.decode<EntityIdentifier>(myData.bytes, 18, 0); }
+            get { return DecoderFactory.decode<EntityIdentifier>(myData.bytes, 18, 0); }
         }
 
         public uint requestId {
-            get { return (uint)DecoderFactory.decode<uint>(myData.bytes, 24, 0); }
+            get { return DecoderFactory.decode<uint>(myData.bytes, 24, 0); }
         }
 
         public uint fixedDatumCount {
-            get { return (uint)DecoderFactory.decode<uint>(myData.bytes, 32, 0); }
+            get { return DecoderFactory.decode<uint>(myData.bytes, 32, 0); }
         }
 
         public uint variableDatumCount {
-            get { return (uint)DecoderFactory.decode<uint>(myData.bytes, 36, 0); }
+            get { return DecoderFactory.decode<uint>(myData.bytes, 36, 0); }
         }
 
         public FixedDatum[] fixedDatum {
@@ -38,8 +38,7 @@ namespace DIS {
                 int offset = 40;
                 for (uint idx = 0; idx < count; idx++)
                 {
-                    Span<byte> tmp = myData.bytes.AsSpan()[offset..];
-                    FixedDatum datum = new FixedDatum(tmp);
+                    FixedDatum datum = new FixedDatum(myData.bytes.AsSpan()[offset..]);
                     rval.Add(datum);
                     offset += datum.size;
                 }
@@ -55,8 +54,7 @@ namespace DIS {
                 int offset = variableDatumOffset;
                 for (uint idx = 0; idx < count; idx++)
                 {
-                    Span<byte> tmp = myData.bytes.AsSpan()[offset..];
-                    VariableDatum datum = new VariableDatum(tmp, VariableDatum.LengthDataType.Bits);
+                    VariableDatum datum = new VariableDatum(myData.bytes.AsSpan()[offset..], VariableDatum.LengthDataType.Bits);
                     rval.Add(datum);
                     offset += datum.size;
                 }

@@ -59,8 +59,7 @@ namespace DIS
                 int offsetPosition = 32;
                 for (int i = 0; i < temp.Length; i++)
                 {
-                    Span<byte> span1 = myData.bytes.AsSpan(offsetPosition); 
-                    temp[i] = new ShaftRPM(span1);
+                    temp[i] = new ShaftRPM(myData.bytes.AsSpan(offsetPosition));
                     offsetPosition += 8;
                 }
                 return temp;
@@ -75,8 +74,7 @@ namespace DIS
                 int offsetPosition = apaDataOffset;
                 for (int i = 0; i < temp.Length; i++)
                 {
-                    Span<byte> span1 = myData.bytes.AsSpan(offsetPosition); 
-                    temp[i] = new APA(span1);
+                    temp[i] = new APA(myData.bytes.AsSpan(offsetPosition));
                     offsetPosition += 4;
                 }
                 return temp;

@@ -16,13 +16,13 @@ namespace DIS
         {
             id = BigEndianConverter.ReadUInt32(d, 0);
             length = BigEndianConverter.ReadUInt32(d, 4);
-            if((ldtype == LengthDataType.Bits))
+            if(ldtype == LengthDataType.Bits)
             {
                 if((length % 8) != 0)
                 {
                     Warn.print("Data length not a multiple of 8");
                 }
-                length = (uint)(length / 8);
+                length = length / 8;
             }
             data = DecoderFactory.decode<byte[]>(d, 8, (int)length);
             int padSize = (8 - (int)length % 8) % 8;

@@ -19,22 +19,22 @@ namespace DIS
 
       public SimulationAddress originatingAddress
       {
-          get { return (SimulationAddress)DecoderFactory.decode<SimulationAddress>(myData.bytes, originatingAddressOffset, 0); }
+          get { return DecoderFactory.decode<SimulationAddress>(myData.bytes, originatingAddressOffset, 0); }
       }
 
       public byte attributeRecordPduType
       {
-          get { return (byte)DecoderFactory.decode<byte>(myData.bytes, attributeRecordPduTypeOffset, 0); }
+          get { return DecoderFactory.decode<byte>(myData.bytes, attributeRecordPduTypeOffset, 0); }
       }
 
       public byte attributeRecordProtocolVersion
       {
-          get { return (byte)DecoderFactory.decode<byte>(myData.bytes, attributeRecordProtoclVersionOffset, 0); }
+          get { return DecoderFactory.decode<byte>(myData.bytes, attributeRecordProtocolVersionOffset, 0); }
       }
 
       public ushort attributeRecordSetCount
       {
-          get { return (ushort)DecoderFactory.decode<ushort>(myData.bytes, attributeRecordSetCountOffset, 0); }
+          get { return DecoderFactory.decode<ushort>(myData.bytes, attributeRecordSetCountOffset, 0); }
       }
 
       public AttributeRecordSet[] attributeRecordSets
@@ -69,9 +69,9 @@ namespace DIS
       }
 
       /// <summary>
-      /// location in byte array of attributeRecordProtoclVersion
+      /// location in byte array of attributeRecordProtocolVersion
       /// </summary>
-      private int attributeRecordProtoclVersionOffset
+      private int attributeRecordProtocolVersionOffset
       {
           get { return myOffset + 23; }
       }

@@ -24,8 +24,7 @@ namespace DIS
             int pos = 52;
             for (int i = 0; i < numberOfTargets; i++)
             {
-                var data = d.Slice(pos, 8);
-                trackJamDatum[i] = new TrackJamData(data);
+                trackJamDatum[i] = new TrackJamData(d.Slice(pos, 8));
                 pos += 8;
             }
         }
