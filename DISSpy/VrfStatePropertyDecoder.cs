@@ -6,14 +6,14 @@ using System.Runtime.CompilerServices;
 
 namespace DISSpy
 {
-    public static class _252000Decoder
+    public static class VrfStatePropertyDecoder
     {
         #region static_decoder
         private delegate void Printer(byte[] bytes, int offset, int size);
         static Dictionary<string, Printer> theFieldDecoders = new Dictionary<string, Printer>();
         #endregion
         
-        static _252000Decoder()
+        static VrfStatePropertyDecoder()
         {
             theFieldDecoders.Add("VrfMessageVersionSupported", print<int>);
             theFieldDecoders.Add("UUID", print<string>);

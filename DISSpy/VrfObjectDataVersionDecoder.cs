@@ -3,7 +3,7 @@ using Util;
 
 namespace DISSpy
 {
-    public static class _252200Decoder
+    public static class VrfObjectDataVersionDecoder
     {
         public static void initialize()
         {

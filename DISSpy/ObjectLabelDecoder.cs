@@ -4,13 +4,13 @@ using Util;
 
 namespace DISSpy
 {
-    public static class _252205Decoder
+    public static class ObjectLabelDecoder
     {
-        public static void initialize() {VisualizerFactory.addAttRecordVisualizer(252205, visualize);}
+        public static void initialize() {VisualizerFactory.addAttRecordVisualizer(252203, visualize);}
 
         public static void visualize(byte[] bytes)
         {
-            ImGui.Text("Type: Overlay Parent");
+            ImGui.Text("Type: Object Label");
             ImGui.TextWrapped(string.Format("Value: {0}", DecoderFactory.decode<string>(bytes, 0, 0)));
         }
     }

@@ -4,7 +4,7 @@ using Util;
 
 namespace DISSpy
 {
-    public static class _252208Decoder
+    public static class ObjectTypeDecoder
     {
         public static void initialize() {VisualizerFactory.addAttRecordVisualizer(252208, visualize);}
 

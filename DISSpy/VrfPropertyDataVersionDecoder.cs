@@ -4,13 +4,16 @@ using Util;
 
 namespace DISSpy
 {
-    public static class _252202Decoder
+    public static class VrfPropertyDataVersionDecoder
     {
-        public static void initialize() {VisualizerFactory.addAttRecordVisualizer(252202, visualize);}
+        public static void initialize()
+        {
+            VisualizerFactory.addAttRecordVisualizer(252201, visualize);
+        }
 
         public static void visualize(byte[] bytes)
         {
-            ImGui.Text("Type: Message Version Supported");
+            ImGui.Text("Type: VRF Property Data Version");
             ImGui.TextWrapped(string.Format("Value: {0}", DecoderFactory.decode<int>(bytes, 0, 0)));
         }
     }

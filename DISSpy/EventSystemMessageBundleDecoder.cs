@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 
 namespace DISSpy
 {
-    public static class _2000000Decoder
+    public static class EventSystemMessageBundleDecoder
     {
         public static void initialize()
         {

@@ -4,7 +4,7 @@ using Util;
 
 namespace DISSpy
 {
-    public static class _252204Decoder
+    public static class EchelonIdDecoder
     {
         public static void initialize() {VisualizerFactory.addAttRecordVisualizer(252204, visualize);}
 
