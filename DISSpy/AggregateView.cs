@@ -16,20 +16,20 @@ namespace DISSpy
         Stream activeStream, activeSubStream;
         int currentSort = 0;
         double lastSorted = 0;
-        public AggregateView(DISSpy a) : base(a)
+        public AggregateView(DISSpy spy) : base(spy)
         {
             myName = "Aggregate";
         }
 
-        protected override void initializeStream(Stream a)
+        protected override void initializeStream(Stream aStream)
         {
-            base.initializeStream(a);
-            a.log("Aggregate Discovered");
+            base.initializeStream(aStream);
+            aStream.log("Aggregate Discovered");
         }
 
-        public override void newPdu(Pdu a)
+        public override void newPdu(Pdu inPdu)
         {
-            AggregateStatePdu aggPdu = a as AggregateStatePdu;
+            AggregateStatePdu aggPdu = inPdu as AggregateStatePdu;
             if (aggPdu != null)
             {
                 Stream entityStream = getStream(aggPdu.aggregateId.ToString());
@@ -57,7 +57,7 @@ namespace DISSpy
             }
             else
             {
-                RelativeLocationPdu rPdu = a as RelativeLocationPdu;
+                RelativeLocationPdu rPdu = inPdu as RelativeLocationPdu;
                 if(rPdu != null)
                 {
                     string id = rPdu.entityId.ToString();
@@ -77,17 +77,17 @@ namespace DISSpy
             activeStream = null;
         }
 
-        public override void tick(double a, bool doUI)
+        public override void tick(double dt, bool visible)
         {
-            base.tick(a, doUI);
+            base.tick(dt, visible);
 
-            if (doUI)
+            if (visible)
             {
-                doUi(a);
+                doUi(dt);
             }
         }
 
-        public void doUi(double a)
+        public void doUi(double dt)
         {
             ImGui.SetNextWindowPos(new Vector2(0, 20), ImGuiCond.Always);
             var windowSize = ImGui.GetIO().DisplaySize;
@@ -205,7 +205,7 @@ namespace DISSpy
                                 drawSubStream(activeSubStream);
                             }
                         }
-                        ImGui.EndChildFrame();
+                        ImGui.EndChild();
 
                         if (ImGui.BeginChild("Log", new Vector2(0, tableHeight - 25)))
                         {
@@ -258,9 +258,9 @@ namespace DISSpy
             if(TimeSource.now() - lastSorted > 1)
             {
                 myAggregates.Clear();
-                foreach (var id in myStreams)
+                foreach (var entry in myStreams)
                 {
-                    AggregateStatePdu apdu = id.Value.lastPdu() as AggregateStatePdu;
+                    AggregateStatePdu apdu = entry.Value.lastPdu() as AggregateStatePdu;
                     if (apdu != null)
                     {
                         myAggregates.Add(apdu);
@@ -328,9 +328,9 @@ namespace DISSpy
                     }
 
                     List<string> subStreamNames = new List<string>();
-                    foreach (var stream in aggStream.childStreams.Keys)
+                    foreach (var key in aggStream.childStreams.Keys)
                     {
-                        subStreamNames.Add(stream);
+                        subStreamNames.Add(key);
                     }
                     subStreamNames.Sort();
                     foreach(var name in subStreamNames)
@@ -366,44 +366,44 @@ namespace DISSpy
         private void drawSubStream(Stream stream)
         {
             // draw stream stats
-            Pdu a = stream.lastPdu();
+            Pdu pdu = stream.lastPdu();
             ImGuiExt.Text("PDU Count: {0, -15} Packets/Sec: {1,5:0.00}", stream.packets.totalCount, stream.packets.perSecAvg);
             ImGuiExt.Text("Total Data Sent: {0, -15}     Data/Sec: {1,5:0.00}", Formater.bytesHumanReadable(stream.bytes.totalCount), Formater.bytesHumanReadable((uint)stream.bytes.perSecAvg));
-            ImGuiExt.Text("Last PDU Size (reported): {0,-15}", a.length);
-            ImGuiExt.Text("PDU Verision: {0} ({1})", EnumDictionary.getString(DISEnumType.ProtocolVersion, a.protocolVersion), a.protocolVersion);
-            Visualizer.display("timestamp", a.timestamp);
-            Visualizer.display("pduStatus", a);
+            ImGuiExt.Text("Last PDU Size (reported): {0,-15}", pdu.length);
+            ImGuiExt.Text("PDU Verision: {0} ({1})", EnumDictionary.getString(DISEnumType.ProtocolVersion, pdu.protocolVersion), pdu.protocolVersion);
+            Visualizer.display("timestamp", pdu.timestamp);
+            Visualizer.display("pduStatus", pdu);
             ImGui.NewLine();
 
-            RelativeLocationPdu rPdu = a as RelativeLocationPdu;
+            RelativeLocationPdu rPdu = pdu as RelativeLocationPdu;
             if (rPdu != null)
             {
                 drawRelativePdu(rPdu);
                 return;
             }
 
-            AttributePdu atPdu = a as AttributePdu;
+            AttributePdu atPdu = pdu as AttributePdu;
             if(atPdu != null)
             {
-                displayAttribue(atPdu);
+                displayAttribute(atPdu);
                 return;
             }
 
-            drawGenericPdu(a);
+            drawGenericPdu(pdu);
         }
 
-        private void drawGenericPdu(Pdu a) {
+        private void drawGenericPdu(Pdu pdu) {
 
             try
             {
-                foreach (PropertyInfo info in a.GetType().GetProperties())
+                foreach (PropertyInfo info in pdu.GetType().GetProperties())
                 {
-                    ImGuiExt.Text("{0}: {1}", info.Name, info.GetValue(a).ToString());
+                    ImGuiExt.Text("{0}: {1}", info.Name, info.GetValue(pdu).ToString());
                 }
             }
             catch
             {
-                string pduTypeAsString = EnumDictionary.getString(DISEnumType.PduType, a.pduType);
+                string pduTypeAsString = EnumDictionary.getString(DISEnumType.PduType, pdu.pduType);
                 Warn.print("Bad decoder for PDU type {0}", pduTypeAsString);
             }
 
@@ -429,7 +429,7 @@ namespace DISSpy
         }
 
         
-        private void displayAttribue(AttributePdu pdu)
+        private void displayAttribute(AttributePdu pdu)
         {
             ImGuiExt.Text("Attribute Sender: {0}", pdu.originatingAddress);
             ImGuiExt.Text("Attribute Record PDU Type: {0}", pdu.attributeRecordPduType);

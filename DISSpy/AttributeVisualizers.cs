@@ -14,8 +14,8 @@ namespace DISSpy
 
 			if( pdu.protocolVersion >= 7 || pdu.status != 0 )
 			{
-				int lvc = (int)( ( pdu.status & 6 ) >> 1 );
-				int extension = (int)( ( pdu.status & 8 ) >> 3 );
+				int lvc = ( pdu.status & 6 ) >> 1;
+				int extension = ( pdu.status & 8 ) >> 3;
 
 				ImGui.Text( "Pdu Status: " );
 				ImGui.Indent();

@@ -11,11 +11,11 @@ namespace DISSpy
     public class DISSpyApp : GameWindow
     {
         public static int theWidth = 1280;
-        public static int theHeigth = 720;
+        public static int theHeight = 720;
         public static int theSpecifiedPort = 3000;
         public static string theSpecifiedAdapter = "";
 
-        public DISSpyApp() : base(theWidth, theHeigth, new GraphicsMode(32, 24, 0, 0), "DIS Spy",
+        public DISSpyApp() : base(theWidth, theHeight, new GraphicsMode(32, 24, 0, 0), "DIS Spy",
             GameWindowFlags.Default, DisplayDevice.Default, 3, 3, GraphicsContextFlags.Debug)
         {
             VSync = VSyncMode.Off;

@@ -13,16 +13,16 @@ namespace DISSpy {
     {
         DataPdu activePdu;
 
-        public DataView(DISSpy a) : base(a)
+        public DataView(DISSpy spy) : base(spy)
         {
             myName = "Data";
             getStream("data");
         }
 
 
-        public override void newPdu(Pdu a)
+        public override void newPdu(Pdu inPdu)
         {
-            DataPdu pdu = a as DataPdu;
+            DataPdu pdu = inPdu as DataPdu;
             if(pdu != null)
             {
                 getStream("data").addPdu(pdu);
@@ -36,17 +36,17 @@ namespace DISSpy {
 
         }
 
-        public override void tick(double a, bool doUI)
+        public override void tick(double dt, bool visible)
         {
-            base.tick(a, doUI);
+            base.tick(dt, visible);
 
-            if (doUI)
+            if (visible)
             {
-                doUi(a);
+                doUi(dt);
             }
         }
 
-        public void doUi(double a)
+        public void doUi(double dt)
         {
             ImGui.SetNextWindowPos(new Vector2(0, 20), ImGuiCond.Always);
             var windowSize = ImGui.GetIO().DisplaySize;

@@ -21,20 +21,20 @@ namespace DISSpy
         private double lastSorted = 0;
         private List<EntityStatePdu> myEntities = new List<EntityStatePdu>();
         
-        public EntityView(DISSpy a) : base(a)
+        public EntityView(DISSpy spy) : base(spy)
         {
             myName = "Entity";
         }
 
-        protected override void initializeStream(Stream a)
+        protected override void initializeStream(Stream aStream)
         {
-            base.initializeStream(a);
-            a.log("Entity Discovered");
+            base.initializeStream(aStream);
+            aStream.log("Entity Discovered");
         }
 
-        public override void newPdu(Pdu a)
+        public override void newPdu(Pdu inPdu)
         {
-            var estatePdu = a as EntityStatePdu;
+            var estatePdu = inPdu as EntityStatePdu;
             if (estatePdu != null)
             {
                 Stream stream = getStream(estatePdu.entityId.ToString());
@@ -63,7 +63,7 @@ namespace DISSpy
                 return;
             }
 
-            var relativePdu = a as RelativeLocationPdu;
+            var relativePdu = inPdu as RelativeLocationPdu;
             if (relativePdu != null)
             {
                 Stream stream = getStream(relativePdu.entityId.ToString());
@@ -71,7 +71,7 @@ namespace DISSpy
                 return;
             }
 
-            var receiverPdu = a as ReceiverPdu;
+            var receiverPdu = inPdu as ReceiverPdu;
             if (receiverPdu != null)
             {
                 Stream stream = getStream(receiverPdu.radioReferenceID.ToString());
@@ -79,7 +79,7 @@ namespace DISSpy
                 return;
             }
 
-            var transmitPdu = a as TransmitterPdu;
+            var transmitPdu = inPdu as TransmitterPdu;
             if (transmitPdu != null)
             {
                 Stream stream = getStream(transmitPdu.radioReferenceID.ToString());
@@ -87,7 +87,7 @@ namespace DISSpy
                 return;
             }
 
-            var desPdu = a as DesignatorPdu;
+            var desPdu = inPdu as DesignatorPdu;
             if (desPdu != null)
             {
                 Stream stream = getStream(desPdu.designatingEntityID.ToString());
@@ -95,7 +95,7 @@ namespace DISSpy
                 return;
             }
 
-            var eePdu = a as ElectronicEmissionsPdu;
+            var eePdu = inPdu as ElectronicEmissionsPdu;
             if (eePdu != null)
             {
                 Stream stream = getStream(eePdu.emittingEntityID.ToString());
@@ -103,7 +103,7 @@ namespace DISSpy
                 return;
             }
             
-            var uaPdu = a as UaPdu;
+            var uaPdu = inPdu as UaPdu;
             if (uaPdu != null)
             {
                 Stream stream = getStream(uaPdu.emittingEntityID.ToString());
@@ -111,7 +111,7 @@ namespace DISSpy
                 return;
             }
 
-            var diguyPdu = a as DiGuyPdu;
+            var diguyPdu = inPdu as DiGuyPdu;
             if (diguyPdu != null)
             {
                 Stream stream = getStream(diguyPdu.entityId.ToString());
@@ -119,7 +119,7 @@ namespace DISSpy
                 return;
             }
 
-            var dataPdu = a as DataPdu;
+            var dataPdu = inPdu as DataPdu;
             if (dataPdu != null)
             {
                 Stream stream = getStream(dataPdu.originatingId.ToString());
@@ -127,7 +127,7 @@ namespace DISSpy
                 return;
             }
 
-            var setDataPdu = a as SetDataPdu;
+            var setDataPdu = inPdu as SetDataPdu;
             if (setDataPdu != null)
             {
                 Stream stream = getStream(setDataPdu.receivingEntityID.ToString());
@@ -144,12 +144,12 @@ namespace DISSpy
             activeStream = null;
         }
 
-        public override void tick(double a, bool b)
+        public override void tick(double dt, bool visible)
         {
-            base.tick(a,b);
-            if (b)
+            base.tick(dt,visible);
+            if (visible)
             {
-                doUi(a);
+                doUi(dt);
             }
         }
 
@@ -260,7 +260,7 @@ namespace DISSpy
                                                 (int)ap.partAttachedTo);
                                             ImGui.Indent();
                                             ImGuiExt.Text("Station: {0} Detached: {1}",
-                                                EnumDictionary.getString(DISEnumType.StationLocation, (int)ap.parameterType, false),
+                                                EnumDictionary.getString(DISEnumType.StationLocation, ap.parameterType, false),
                                                 EnumDictionary.getString(DISEnumType.DetachedIndicator, ap.changeIndicator, false));
                                             ImGui.Unindent();
                                             ImGui.Separator();
@@ -275,14 +275,14 @@ namespace DISSpy
                                         if (parts2.Count > 0)
                                         {
                                             ImGuiExt.Text("Part: {0, -10}({1}) Attached to: {2, -10}",
-                                                EnumDictionary.getString(DISEnumType.ArticulatedPartType, (int)key, false), key,
+                                                EnumDictionary.getString(DISEnumType.ArticulatedPartType, key, false), key,
                                                 (int)parts2[0].partAttachedTo);
                                             ImGui.Indent();
                                             for (int i = 0; i < parts2.Count; i++)
                                             {
                                                 var part = parts2[i];
                                                 ImGuiExt.Text("Parameter: {0,-15}({1}) Change: {2, -4} Value: {3, -10:0.00000000}",
-                                                    EnumDictionary.getString(DISEnumType.ArticulatedPartParameterType, (int)part.parameterType & 0x1F, false),
+                                                    EnumDictionary.getString(DISEnumType.ArticulatedPartParameterType, part.parameterType & 0x1F, false),
                                                     (part.parameterType&0x1F), part.changeIndicator, BitConverter.ToSingle(BitConverter.GetBytes(part.parameterValue), 4));
                                             }
                                             ImGui.Unindent();
@@ -308,7 +308,7 @@ namespace DISSpy
                                 displaySubStream(activeSubStream);
                             }
                         }
-                        ImGui.EndChildFrame();
+                        ImGui.EndChild();
                         if (ImGui.BeginChild("Log", new Vector2(0, height-25)))
                         {
                             ImGui.Separator();
@@ -541,7 +541,7 @@ namespace DISSpy
                     displayRelativePdu(rlpdu);
                     break;
                 case AttributePdu attpdu:
-                    displayAttribuePdu(attpdu);
+                    displayAttributePdu(attpdu);
                     break;
                 case ElectronicEmissionsPdu eepdu:
                     displayEEpdu(eepdu);
@@ -720,7 +720,7 @@ namespace DISSpy
             ImGuiExt.Text("Station Number: {0}",pdu.stationNumber);
         }
 
-        private void displayAttribuePdu(AttributePdu pdu)
+        private void displayAttributePdu(AttributePdu pdu)
         {
             ImGuiExt.Text("Attribute Sender: {0}",pdu.originatingAddress);
             ImGuiExt.Text("Attribute Record PDU Type: {0}",pdu.attributeRecordPduType);

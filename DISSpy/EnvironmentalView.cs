@@ -33,9 +33,9 @@ namespace DISSpy {
         /// <summary>
         /// What to do when we recieve a new pdu
         /// </summary>
-        /// <param name="myPdu"></param>
-        public override void newPdu(Pdu myPdu) {
-            var environmental = myPdu as EnvironmentalProcessPdu;
+        /// <param name="inPdu"></param>
+        public override void newPdu(Pdu inPdu) {
+            var environmental = inPdu as EnvironmentalProcessPdu;
             if (environmental != null) {
                 var eStream = getStream(environmental.environmentalProcessId.ToString());
                 eStream.addPdu(environmental);
@@ -67,19 +67,19 @@ namespace DISSpy {
         /// <summary>
         /// Per-frame update, draws the UI when this view is active
         /// </summary>
-        /// <param name="curTime"></param>
-        public override void tick(double curTime, bool activeView) {
-            base.tick(curTime, activeView);
+        /// <param name="dt"></param>
+        public override void tick(double dt, bool activeView) {
+            base.tick(dt, activeView);
             if (activeView) {
-                doUi(curTime);
+                doUi(dt);
             }
         }
 
         /// <summary>
         /// What to update our UI like
         /// </summary>
-        /// <param name="curTime"></param>
-        public void doUi(double curTime) {
+        /// <param name="dt"></param>
+        public void doUi(double dt) {
             ImGui.SetNextWindowPos(new Vector2(0, 20), ImGuiCond.Always);
             var size = ImGui.GetIO().DisplaySize;
             size.Y -= 45;
@@ -161,7 +161,7 @@ namespace DISSpy {
                                 drawSubStream(activeSubStream);
                             }
                         }
-                        ImGui.EndChildFrame();
+                        ImGui.EndChild();
 
                         if (ImGui.BeginChild("Log", new Vector2(0, panelHeight - 25))) {
                             ImGui.Separator();
@@ -225,13 +225,13 @@ namespace DISSpy {
                 lastSorted = Util.TimeSource.now();
             }
 
-            foreach (var myEnviro in myEnvironmentals) {
-                ImGui.PushID(myEnviro.environmentalProcessId.ToString());
-                var stream = myStreams[myEnviro.environmentalProcessId.ToString()];
+            foreach (var enviro in myEnvironmentals) {
+                ImGui.PushID(enviro.environmentalProcessId.ToString());
+                var stream = myStreams[enviro.environmentalProcessId.ToString()];
                 var delta = Util.TimeSource.now() - stream.lastPdu().datagram.timeStamp;
-                ImGui.ProgressBar((float)(1 - Util.MathExt.clamp((float)delta / 5f, 0f, 1f)), new Vector2(10, 20), "");
+                ImGui.ProgressBar(1 - Util.MathExt.clamp((float)delta / 5f, 0f, 1f), new Vector2(10, 20), "");
                 ImGui.SameLine();
-                var treeLabel = string.Format("{0}", myEnviro.environmentalProcessId);
+                var treeLabel = string.Format("{0}", enviro.environmentalProcessId);
                 var flags = ImGuiTreeNodeFlags.None;
                 if (activeStream == stream) {
                     flags |= ImGuiTreeNodeFlags.Selected;
@@ -293,7 +293,7 @@ namespace DISSpy {
 
             var att = aPdu as AttributePdu;
             if (att != null) {
-                displayAttribue(att);
+                displayAttribute(att);
             } else {
                 drawGenericPdu(aPdu);
             }
@@ -310,7 +310,7 @@ namespace DISSpy {
             }
         }
 
-        private void displayAttribue(AttributePdu aPdu) {
+        private void displayAttribute(AttributePdu aPdu) {
             ImGuiExt.Text("Attribute Sender: {0}", aPdu.originatingAddress);
             ImGuiExt.Text("Attribute Record PDU Type: {0}", aPdu.attributeRecordPduType);
             ImGuiExt.Text("Attribute Protocol Version {0}", aPdu.attributeRecordProtocolVersion);

@@ -16,13 +16,13 @@ namespace DISSpy {
         /// <summary>
         /// What to do when we recieve a new pdu
         /// </summary>
-        /// <param name="myPdu"></param>
-        public override void newPdu(Pdu myPdu) {
-            var firePdu = myPdu as FirePdu;
+        /// <param name="inPdu"></param>
+        public override void newPdu(Pdu inPdu) {
+            var firePdu = inPdu as FirePdu;
             if (firePdu != null) {
                 getStream("warfare").addPdu(firePdu);
             } else {
-                var detonatePdu = myPdu as DetonationPdu;
+                var detonatePdu = inPdu as DetonationPdu;
                 if (detonatePdu != null) {
                     getStream("warfare").addPdu(detonatePdu);
                 }
@@ -40,19 +40,19 @@ namespace DISSpy {
         /// <summary>
         /// Per-frame update, draws the UI when this view is active
         /// </summary>
-        /// <param name="curTime"></param>
-        public override void tick(double curTime, bool activeView) {
-            base.tick(curTime, activeView);
+        /// <param name="dt"></param>
+        public override void tick(double dt, bool activeView) {
+            base.tick(dt, activeView);
             if (activeView) {
-                doUi(curTime);
+                doUi(dt);
             }
         }
 
         /// <summary>
         /// What to update our UI like
         /// </summary>
-        /// <param name="curTime"></param>
-        public void doUi(double curTime) {
+        /// <param name="dt"></param>
+        public void doUi(double dt) {
             ImGui.SetNextWindowPos(new Vector2(0, 20), ImGuiCond.Always);
             var size = ImGui.GetIO().DisplaySize;
             size.Y -= 45;
@@ -140,23 +140,23 @@ namespace DISSpy {
             ImGui.EndChild();
         }
 
-        private void displayDetonationPdu(DetonationPdu fPdu) {
+        private void displayDetonationPdu(DetonationPdu detPdu) {
             double heightCalc = ImGui.GetWindowHeight() - ImGui.GetCursorPosY();
-            if (ImGui.BeginChild("Detonation-" + fPdu.firingId.ToString(), new Vector2(0, (float)(heightCalc - 10)))) {
-                ImGuiExt.Text("Event ID: {0}", fPdu.eventId);
-                ImGuiExt.Text("Firing ID: {0}", fPdu.firingId);
-                ImGuiExt.Text("Target ID: {0}", fPdu.targetId);
-                ImGuiExt.Text("Munition ID: {0}", fPdu.munitionId);
-                ImGuiExt.Text("Warhead: {0}", EnumDictionary.getString(DISEnumType.Warhead, fPdu.warhead));
-                ImGuiExt.Text("Fuse: {0}", EnumDictionary.getString(DISEnumType.Fuse, fPdu.fuse));
-                Visualizer.display("entityType", fPdu.munitionType, "Munition Type");
-                ImGuiExt.Text("Quantity: {0}", fPdu.quantity);
-                ImGuiExt.Text("Rate: {0}", fPdu.rate);
-                Visualizer.display("velocity", fPdu.velocity, "Round");
-                Visualizer.display("location", fPdu.location);
-                ImGuiExt.Text("Entity Location: {0}", fPdu.entityLocation);
-                ImGuiExt.Text("Result: {0}", EnumDictionary.getString(DISEnumType.DetonationResult, fPdu.result));
-                ImGuiExt.Text("Art Part Count: {0}", fPdu.artPartCount);
+            if (ImGui.BeginChild("Detonation-" + detPdu.firingId.ToString(), new Vector2(0, (float)(heightCalc - 10)))) {
+                ImGuiExt.Text("Event ID: {0}", detPdu.eventId);
+                ImGuiExt.Text("Firing ID: {0}", detPdu.firingId);
+                ImGuiExt.Text("Target ID: {0}", detPdu.targetId);
+                ImGuiExt.Text("Munition ID: {0}", detPdu.munitionId);
+                ImGuiExt.Text("Warhead: {0}", EnumDictionary.getString(DISEnumType.Warhead, detPdu.warhead));
+                ImGuiExt.Text("Fuse: {0}", EnumDictionary.getString(DISEnumType.Fuse, detPdu.fuse));
+                Visualizer.display("entityType", detPdu.munitionType, "Munition Type");
+                ImGuiExt.Text("Quantity: {0}", detPdu.quantity);
+                ImGuiExt.Text("Rate: {0}", detPdu.rate);
+                Visualizer.display("velocity", detPdu.velocity, "Round");
+                Visualizer.display("location", detPdu.location);
+                ImGuiExt.Text("Entity Location: {0}", detPdu.entityLocation);
+                ImGuiExt.Text("Result: {0}", EnumDictionary.getString(DISEnumType.DetonationResult, detPdu.result));
+                ImGuiExt.Text("Art Part Count: {0}", detPdu.artPartCount);
             }
             ImGui.EndChild();
         }

@@ -9,17 +9,17 @@ namespace DISSpy
         private int locView = 1;
 
         public LocationVisualizer() { }
-        public override void visualize(object a, string name="", params object[] extra)
+        public override void visualize(object inValue, string name="", params object[] extra)
         {
-            var var = (Vector3d)a;
+            var loc = (Vector3d)inValue;
             switch (locView)
             {
                 case 0:
-                    ImGui.Selectable(string.Format("Geocentric Location: {0}", var));
+                    ImGui.Selectable(string.Format("Geocentric Location: {0}", loc));
                     break;
                 case 1:
                     var geodeticCoord = new GeodeticCoord();
-                    geodeticCoord.setFromGeocentric(var);
+                    geodeticCoord.setFromGeocentric(loc);
                     ImGui.Selectable(string.Format("Geodetic Location:  Lat: {0:0.000} Lon:{1:0.000}  Alt:{2:0.00}m", MathHelper.RadiansToDegrees(geodeticCoord.lat), MathHelper.RadiansToDegrees(geodeticCoord.lon), geodeticCoord.alt));
                     break;
             }
@@ -40,17 +40,17 @@ namespace DISSpy
         private int locView = 1;
 
         public CenterOfMassVisualizer() { }
-        public override void visualize(object a, string name="", params object[] extra)
+        public override void visualize(object inValue, string name="", params object[] extra)
         {
-            var var = (Vector3d)a;
+            var center = (Vector3d)inValue;
             switch (locView)
             {
                 case 0:
-                    ImGui.Selectable(string.Format("Geocentric Center of Mass: {0}", var));
+                    ImGui.Selectable(string.Format("Geocentric Center of Mass: {0}", center));
                     break;
                 case 1:
                     var geodeticCoord = new GeodeticCoord();
-                    geodeticCoord.setFromGeocentric(var);
+                    geodeticCoord.setFromGeocentric(center);
                     ImGui.Selectable(string.Format("Geodetic Center of Mass:  Lat: {0:0.000} Lon:{1:0.000}  Alt:{2:0.00}m", MathHelper.RadiansToDegrees(geodeticCoord.lat), MathHelper.RadiansToDegrees(geodeticCoord.lon), geodeticCoord.alt));
                     break;
             }
@@ -71,19 +71,19 @@ namespace DISSpy
         private int velView = 1;
 
         public VelocityVisualizer() { }
-        public override void visualize(object a, string name="", params object[] extra)
+        public override void visualize(object inValue, string name="", params object[] extra)
         {
-            var var = (Vector3)a;
+            var vel = (Vector3)inValue;
             switch (velView)
             {
                 case 0:
-                    ImGui.Selectable(string.Format("{0} Velocity: {1}",name, var));
+                    ImGui.Selectable(string.Format("{0} Velocity: {1}",name, vel));
                     break;
                 case 1:
-                    ImGui.Selectable(string.Format("{0} Velocity: {1:0.00} km/h",name, var.Length*3.6));
+                    ImGui.Selectable(string.Format("{0} Velocity: {1:0.00} km/h",name, vel.Length*3.6));
                     break;
                 case 2:
-                    ImGui.Selectable(string.Format("{0} Velocity: {1:0.00} m/s",name, var.Length));
+                    ImGui.Selectable(string.Format("{0} Velocity: {1:0.00} m/s",name, vel.Length));
                     break;
             }
 
@@ -103,13 +103,13 @@ namespace DISSpy
         private int velView = 1;
 
         public AngularVelocityVisualizer() { }
-        public override void visualize(object a, string name="", params object[] extra)
+        public override void visualize(object inValue, string name="", params object[] extra)
         {
-            var var = (Vector3)a;
+            var rate = (Vector3)inValue;
 
-            float x = var.X;
-            float y = var.Y;
-            float z = var.Z;
+            float x = rate.X;
+            float y = rate.Y;
+            float z = rate.Z;
 
             switch (velView)
             {
@@ -142,16 +142,16 @@ namespace DISSpy
         private int accView = 1;
 
         public AccelerationVisualizer() { }
-        public override void visualize(object a, string name="", params object[] extra)
+        public override void visualize(object inValue, string name="", params object[] extra)
         {
-            var var = (Vector3)a;
+            var acc = (Vector3)inValue;
             switch (accView)
             {
                 case 0:
-                    ImGui.Selectable(string.Format("{0} Acceleration: {1}",name, var));
+                    ImGui.Selectable(string.Format("{0} Acceleration: {1}",name, acc));
                     break;
                 case 1:
-                    ImGui.Selectable(string.Format("{0} Acceleration: {1:0.00} m/s^2",name, var.Length));
+                    ImGui.Selectable(string.Format("{0} Acceleration: {1:0.00} m/s^2",name, acc.Length));
                     break;
             }
 
@@ -171,9 +171,9 @@ namespace DISSpy
         private int oriView = 1;
 
         public OrientationVisualizer() { }
-        public override void visualize(object a, string name="", params object[] extra)
+        public override void visualize(object inValue, string name="", params object[] extra)
         {
-            var ori = (Vector3)a;
+            var ori = (Vector3)inValue;
             var geoc = (Vector3d)extra[0]; // geocentric location
             
             switch (oriView)
@@ -214,15 +214,15 @@ namespace DISSpy
     {
         private int view = 1;
         public AppearanceVisualizer() { }
-        public override void visualize(object a, string name="", params object[] extra)
+        public override void visualize(object inValue, string name="", params object[] extra)
         {
-            var bytes = (uint)a;
+            var bits = (uint)inValue;
             var entType = (EntityType)extra[0];
             switch (view)
             {
                 case 0:{
                     string outString = "";
-                    foreach(var b in BitConverter.GetBytes(bytes)){
+                    foreach(var b in BitConverter.GetBytes(bits)){
                         outString += Convert.ToString(b,2).PadLeft(8, '0') + " ";
                     }
                     ImGui.Selectable(string.Format("Appearance Bits: {0}", outString));
@@ -249,7 +249,7 @@ namespace DISSpy
                         key = DISBitfieldType.Environmental_Appearance;
                     }
 
-                    var decodedBitfieldStrings = EnumDictionary.getString(key, bytes);
+                    var decodedBitfieldStrings = EnumDictionary.getString(key, bits);
 
                     ImGui.BeginGroup();
                     ImGui.Text("Appearance Bits:");
@@ -279,15 +279,15 @@ namespace DISSpy
     {
         private int view = 1;
         public CapabilitiesVisualizer() { }
-        public override void visualize(object a, string name="", params object[] extra)
+        public override void visualize(object inValue, string name="", params object[] extra)
         {
-            var bytes = (uint)a;
+            var bits = (uint)inValue;
             var entType = (EntityType)extra[0];
             switch (view)
             {
                 case 0:{
                     string outString = "";
-                    foreach(var b in BitConverter.GetBytes(bytes)){
+                    foreach(var b in BitConverter.GetBytes(bits)){
                         outString += Convert.ToString(b,2).PadLeft(8, '0') + " ";
                     }
                     ImGui.Selectable(string.Format("Capabilities Bits: {0}", outString));
@@ -313,7 +313,7 @@ namespace DISSpy
                         key = DISBitfieldType.Environmental_Capabilities;
                     }
 
-                    var decodedBitfieldStrings = EnumDictionary.getString(key, bytes);
+                    var decodedBitfieldStrings = EnumDictionary.getString(key, bits);
 
                     ImGui.BeginGroup();
                     ImGui.Text("Capabilities Bits:");
@@ -342,9 +342,9 @@ namespace DISSpy
     public class DeadReckoningParametersVisualizer : AttributeVisualizer
     {
         public DeadReckoningParametersVisualizer() { }
-        public override void visualize(object a, string name="", params object[] extra)
+        public override void visualize(object inValue, string name="", params object[] extra)
         {
-            var bytes = (byte[])a;
+            var bytes = (byte[])inValue;
             
             ImGuiExt.Text("Dead Reckoning Parameters: ");
             ImGui.Indent();

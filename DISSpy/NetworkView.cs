@@ -71,7 +71,7 @@ namespace DISSpy
 			string machine = inPdu.datagram.address.ToString();			
 			Stream mstream = getMachineStream( machine );
 
-			string pdutype = EnumDictionary.getString( DISEnumType.PduType, (int)inPdu.pduType, false );
+			string pdutype = EnumDictionary.getString( DISEnumType.PduType, inPdu.pduType, false );
 			Stream pstream = mstream.getChild( pdutype );
 
 			Stream stream = getPduStream( pdutype );
@@ -118,10 +118,10 @@ namespace DISSpy
 				ImGuiExt.Text( "Total Bytes: {0}   Bytes/Sec: {1:0.00}", Formater.bytesHumanReadable( totalBytes.totalCount ), Formater.bytesHumanReadable( (uint)totalBytes.perSecAvg ) );
 				ImGui.Separator();
 
-				float size1 = ImGui.GetWindowHeight() - ImGui.GetCursorPosY() - 75;
+				float listHeight = ImGui.GetWindowHeight() - ImGui.GetCursorPosY() - 75;
 
 				ImGui.Text( "Traffic by Machine" );
-				if( ImGui.BeginChildFrame( 1, new Vector2( 0, size1/2 ) ) )
+				if( ImGui.BeginChildFrame( 1, new Vector2( 0, listHeight/2 ) ) )
 				{
 					List<string> machines = new List<string>( myMachineStreams.Keys );
 					machines.Sort();
@@ -219,7 +219,7 @@ namespace DISSpy
 				ImGui.Separator();
 
 				ImGui.Text( "Traffic by PDU Family" );
-				if( ImGui.BeginChildFrame( 2, new Vector2( 0, size1/2 ) ) )
+				if( ImGui.BeginChildFrame( 2, new Vector2( 0, listHeight/2 ) ) )
 				{
 					List<string> families = new List<string>( myPduStreams.Keys );
 					families.Sort();

@@ -23,7 +23,7 @@ namespace DISSpy
 
 		public override void newPdu( Pdu inPdu )
 		{
-			string name = EnumDictionary.getString( DISEnumType.PduType, (int)inPdu.pduType, false );
+			string name = EnumDictionary.getString( DISEnumType.PduType, inPdu.pduType, false );
 
 			Stream pdutype = getStream( name );
 
@@ -124,7 +124,7 @@ namespace DISSpy
 			}
 			catch
 			{
-				string name = EnumDictionary.getString( DISEnumType.PduType, (int)activePdu.pduType, false );
+				string name = EnumDictionary.getString( DISEnumType.PduType, activePdu.pduType, false );
 
 				Warn.print( "Bad decoder for PDU type {0}", name );
 			}

@@ -121,7 +121,7 @@ namespace DISSpy
         }
         public static void create(Stream s)
         {
-            var ep = new EntitySingleBackend(s);
+            new EntitySingleBackend(s);
         }
         public override void onPdu(Pdu aPdu)
         { 
@@ -142,7 +142,7 @@ namespace DISSpy
             }
         }
 
-        public override void onTick(double aTIme)
+        public override void onTick(double aTime)
         {
         }
 
@@ -172,7 +172,7 @@ namespace DISSpy
         }
         public static void create(Stream s)
         {
-            var e = new EntityTimeout(s);
+            new EntityTimeout(s);
         }
         public override void onPdu(Pdu aPdu)
         { 
@@ -234,7 +234,7 @@ namespace DISSpy
         }
         public static void create(Stream s)
         {
-            var e = new VelocityRightDirection(s);
+            new VelocityRightDirection(s);
         }
         public override void onPdu(Pdu aPdu)
         { 
@@ -254,7 +254,6 @@ namespace DISSpy
                 return;
             }
 
-            double time = TimeSource.now();
             EntityStatePdu pe = myStream.pdus[myStream.pdus.Count-2] as EntityStatePdu;
             var dir = (Vector3)(e.location - pe.location).Normalized();
             var veloDir = pe.linearVelocity.Normalized();
@@ -270,7 +269,7 @@ namespace DISSpy
 
         }
 
-        public override void onTick(double aTIme)
+        public override void onTick(double aTime)
         {
         }
     }

@@ -34,9 +34,9 @@ namespace DISSpy
 			addVisualizer( "centerOfMass", new CenterOfMassVisualizer() );
 		}
 
-		public static void addVisualizer( string inName, AttributeVisualizer inLoader )
+		public static void addVisualizer( string inName, AttributeVisualizer inVisualizer )
 		{
-			myVisualizers.Add( inName, inLoader );
+			myVisualizers.Add( inName, inVisualizer );
 		}
 
 		public static void display( string inName, object inValue )
