@@ -6,7 +6,7 @@ namespace lorsaRen {
     /// FVW13 or even FVW7 are better tradeoff for an hour or two, but at the cost of network usage. However, DR is stop-gap, and then there's no
     /// reason to do anymore than bleed over the DR error.
     /// </summary>
-    public partial interface Approximator {
+    public interface Approximator {
         /// <summary>
         /// Saves the last received position value for approximateLocation calculations.
         /// Should be used for the FPW and RPW algorithms

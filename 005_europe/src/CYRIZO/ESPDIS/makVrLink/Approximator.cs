@@ -1,6 +1,0 @@
-namespace lorsaRen
-{
-    public partial interface Approximator
-    {
-    }
-}
