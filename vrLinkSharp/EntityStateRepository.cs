@@ -269,12 +269,12 @@ namespace lorsaRen
 
         public void setlightState(LightType type,LightState state)
         {
-            uint appearanceBits = (uint)state;
-            int Type = (int)type;
-            appearanceBits <<= Type;
+            uint valueInt = (uint)state;
+            int shift = (int)type;
+            valueInt <<= shift;
             uint ab = (uint)getAttribute("appearanceBits");
-            ab &= ~((uint)(1 << Type));
-            ab |= appearanceBits;
+            ab &= ~((uint)(1 << shift));
+            ab |= valueInt;
             setAttribute("appearanceBits", ab);
             
         }
@@ -289,11 +289,11 @@ namespace lorsaRen
             get { return (Flaming)((uint)getAttribute("appearanceBits") >> 15 & 0x1); }
             set
             {
-                uint versionInt = (uint)value;
-                versionInt = versionInt << 15;
+                uint valueInt = (uint)value;
+                valueInt = valueInt << 15;
                 uint ab = (uint)getAttribute("appearanceBits");
                 ab &= 0xFFFF7FFF;
-                ab |= versionInt;
+                ab |= valueInt;
                 setAttribute("appearanceBits", ab);
             }
         }
@@ -304,11 +304,11 @@ namespace lorsaRen
             get { return (Launcher)((uint)getAttribute("appearanceBits") >> 16 & 0x1); }
             set
             {
-                uint versionInt = (uint)value;
-                versionInt = versionInt << 16;
+                uint valueInt = (uint)value;
+                valueInt = valueInt << 16;
                 uint ab = (uint)getAttribute("appearanceBits");
                 ab &= 0xFFFEFFFF;
-                ab |= versionInt;
+                ab |= valueInt;
                 setAttribute("appearanceBits", ab);
             }
         }
@@ -319,11 +319,11 @@ namespace lorsaRen
             get { return (CamouflageType)((uint)getAttribute("appearanceBits") >> 17 & 0x3); }
             set
             {
-                uint versionInt = (uint)value;
-                versionInt = versionInt << 17;
+                uint valueInt = (uint)value;
+                valueInt = valueInt << 17;
                 uint ab = (uint)getAttribute("appearanceBits");
                 ab &= 0xFFF9FFFF;
-                ab |= versionInt;
+                ab |= valueInt;
                 setAttribute("appearanceBits", ab);
             }
         }
@@ -333,11 +333,11 @@ namespace lorsaRen
             get { return (Concealed)((uint)getAttribute("appearanceBits") >> 19 & 0x1); }
             set
             {
-                uint versionInt = (uint)value;
-                versionInt = versionInt << 19;
+                uint valueInt = (uint)value;
+                valueInt = valueInt << 19;
                 uint ab = (uint)getAttribute("appearanceBits");
                 ab &= 0xFFF7FFFF;
-                ab |= versionInt;
+                ab |= valueInt;
                 setAttribute("appearanceBits", ab);
             }
         }
@@ -347,11 +347,11 @@ namespace lorsaRen
             get { return (FrozenStatus)((uint)getAttribute("appearanceBits") >> 21 & 0x1); }
             set
             {
-                uint versionInt = (uint)value;
-                versionInt = versionInt << 21;
+                uint valueInt = (uint)value;
+                valueInt = valueInt << 21;
                 uint ab = (uint)getAttribute("appearanceBits");
                 ab &= 0xFFDFFFFF;
-                ab |= versionInt;
+                ab |= valueInt;
                 setAttribute("appearanceBits", ab);
             }
         }
@@ -361,11 +361,11 @@ namespace lorsaRen
             get { return (PowerPlantStatus)((uint)getAttribute("appearanceBits") >> 22 & 0x1); }
             set
             {
-                uint versionInt = (uint)value;
-                versionInt = versionInt << 22;
+                uint valueInt = (uint)value;
+                valueInt = valueInt << 22;
                 uint ab = (uint)getAttribute("appearanceBits");
                 ab &= 0xFFBFFFFF;
-                ab |= versionInt;
+                ab |= valueInt;
                 setAttribute("appearanceBits", ab);
             }
         }
@@ -375,11 +375,11 @@ namespace lorsaRen
             get { return (State)((uint)getAttribute("appearanceBits") >> 23 & 0x1); }
             set
             {
-                uint versionInt = (uint)value;
-                versionInt = versionInt << 23;
+                uint valueInt = (uint)value;
+                valueInt = valueInt << 23;
                 uint ab = (uint)getAttribute("appearanceBits");
                 ab &= 0xFF7FFFFF;
-                ab |= versionInt;
+                ab |= valueInt;
                 setAttribute("appearanceBits", ab);
             }
         }
@@ -389,11 +389,11 @@ namespace lorsaRen
             get { return (Tent)((uint)getAttribute("appearanceBits") >> 24 & 0x1); }
             set
             {
-                uint versionInt = (uint)value;
-                versionInt = versionInt << 24;
+                uint valueInt = (uint)value;
+                valueInt = valueInt << 24;
                 uint ab = (uint)getAttribute("appearanceBits");
                 ab &= 0xFEFFFFFF;
-                ab |= versionInt;
+                ab |= valueInt;
                 setAttribute("appearanceBits", ab);
             }
         }
@@ -403,11 +403,11 @@ namespace lorsaRen
             get { return (Ramp)((uint)getAttribute("appearanceBits") >> 25 & 0x1); }
             set
             {
-                uint versionInt = (uint)value;
-                versionInt = versionInt << 25;
+                uint valueInt = (uint)value;
+                valueInt = valueInt << 25;
                 uint ab = (uint)getAttribute("appearanceBits");
                 ab &= 0xFDFFFFFF;
-                ab |= versionInt;
+                ab |= valueInt;
                 setAttribute("appearanceBits", ab);
             }
         }
@@ -417,11 +417,11 @@ namespace lorsaRen
             get { return (SurrenderState)((uint)getAttribute("appearanceBits") >> 30 & 0x1); }
             set
             {
-                uint versionInt = (uint)value;
-                versionInt = versionInt << 30;
+                uint valueInt = (uint)value;
+                valueInt = valueInt << 30;
                 uint ab = (uint)getAttribute("appearanceBits");
                 ab &= 0xBFFFFFFF;
-                ab |= versionInt;
+                ab |= valueInt;
                 setAttribute("appearanceBits", ab);
             }
         }
@@ -431,11 +431,11 @@ namespace lorsaRen
             get { return (MaskedCloaked)((uint)getAttribute("appearanceBits") >> 31 & 0x1); }
             set
             {
-                uint versionInt = (uint)value;
-                versionInt = versionInt << 31;
+                uint valueInt = (uint)value;
+                valueInt = valueInt << 31;
                 uint ab = (uint)getAttribute("appearanceBits");
                 ab &= 0x7FFFFFFF;
-                ab |= versionInt;
+                ab |= valueInt;
                 setAttribute("appearanceBits", ab);
             }
         }
@@ -448,11 +448,11 @@ namespace lorsaRen
             get { return (Canopy)((uint)getAttribute("appearanceBits") >> 9 & 0x7); }
             set
             {
-                uint versionInt = (uint)value;
-                versionInt = versionInt << 9;
+                uint valueInt = (uint)value;
+                valueInt = valueInt << 9;
                 uint ab = (uint)getAttribute("appearanceBits");
                 ab &= 0xFFFFF1FF;
-                ab |= versionInt;
+                ab |= valueInt;
                 setAttribute("appearanceBits", ab);
             }
         }
@@ -462,11 +462,11 @@ namespace lorsaRen
             get { return (Compliance)((uint)getAttribute("appearanceBits") >> 5 & 0xf); }
             set
             {
-                uint versionInt = (uint)value;
-                versionInt = versionInt << 5;
+                uint valueInt = (uint)value;
+                valueInt = valueInt << 5;
                 uint ab = (uint)getAttribute("appearanceBits");
                 ab &= 0xFFFFFE1F;
-                ab |= versionInt;
+                ab |= valueInt;
                 setAttribute("appearanceBits", ab);
             }
         }
@@ -476,11 +476,11 @@ namespace lorsaRen
             get { return (WeaponState)((uint)getAttribute("appearanceBits") >> 24 & 0x3); }
             set
             {
-                uint versionInt = (uint)value;
-                versionInt = versionInt << 24;
+                uint valueInt = (uint)value;
+                valueInt = valueInt << 24;
                 uint ab = (uint)getAttribute("appearanceBits");
                 ab &= 0xFCFFFFFF;
-                ab |= versionInt;
+                ab |= valueInt;
                 setAttribute("appearanceBits", ab);
             }
         }
@@ -490,11 +490,11 @@ namespace lorsaRen
             get { return (WeaponState)((uint)getAttribute("appearanceBits") >> 26 & 0x3); }
             set
             {
-                uint versionInt = (uint)value;
-                versionInt = versionInt << 26;
+                uint valueInt = (uint)value;
+                valueInt = valueInt << 26;
                 uint ab = (uint)getAttribute("appearanceBits");
                 ab &= 0xF3FFFFFF;
-                ab |= versionInt;
+                ab |= valueInt;
                 setAttribute("appearanceBits", ab);
             }
         }
@@ -504,11 +504,11 @@ namespace lorsaRen
             get { return (ConcealedStationary)((uint)getAttribute("appearanceBits") >> 30 & 0x1); }
             set
             {
-                uint versionInt = (uint)value;
-                versionInt = versionInt << 30;
+                uint valueInt = (uint)value;
+                valueInt = valueInt << 30;
                 uint ab = (uint)getAttribute("appearanceBits");
                 ab &= 0xBFFFFFFF;
-                ab |= versionInt;
+                ab |= valueInt;
                 setAttribute("appearanceBits", ab);
             }
         }
@@ -518,11 +518,11 @@ namespace lorsaRen
             get { return (Density)((uint)getAttribute("appearanceBits") >> 16 & 0xF); }
             set
             {
-                uint versionInt = (uint)value;
-                versionInt = versionInt << 16;
+                uint valueInt = (uint)value;
+                valueInt = valueInt << 16;
                 uint ab = (uint)getAttribute("appearanceBits");
                 ab &= 0xFFF0FFFF;
-                ab |= versionInt;
+                ab |= valueInt;
                 setAttribute("appearanceBits", ab);
             }
         }
@@ -532,11 +532,11 @@ namespace lorsaRen
             get { return (InternalHeatStatus)((uint)getAttribute("appearanceBits") >> 22 & 0x1); }
             set
             {
-                uint versionInt = (uint)value;
-                versionInt = versionInt << 22;
+                uint valueInt = (uint)value;
+                valueInt = valueInt << 22;
                 uint ab = (uint)getAttribute("appearanceBits");
                 ab &= 0xFFBFFFFF;
-                ab |= versionInt;
+                ab |= valueInt;
                 setAttribute("appearanceBits", ab);
             }
         }
@@ -547,11 +547,11 @@ namespace lorsaRen
             get { return (Antenna)((uint)getAttribute("appearanceBits") >> 16 & 0x1); }
             set
             {
-                uint versionInt = (uint)value;
-                versionInt = versionInt << 16;
+                uint valueInt = (uint)value;
+                valueInt = valueInt << 16;
                 uint ab = (uint)getAttribute("appearanceBits");
                 ab &= 0xFFFEFFFF;
-                ab |= versionInt;
+                ab |= valueInt;
                 setAttribute("appearanceBits", ab);
             }
         }
@@ -605,14 +605,14 @@ namespace lorsaRen
         {
             if (dr != null)
             {
-                Approximator tmp = approximator;
+                Approximator previous = approximator;
                 approximator = dr;
-                double locationTime = tmp?.timeOfLastLocationValidity ?? clock.simTime;
-                double orientationTime = tmp?.timeOfLastOrientationValidity ?? clock.simTime;
-                approximator.setLocation(tmp?.locationAtTimeOfValidity ?? lastSetWorldPosition, locationTime);
-                approximator.setVelocity(tmp?.velocityAtTimeOfValidity ?? lastSetVelocity, locationTime);
+                double locationTime = previous?.timeOfLastLocationValidity ?? clock.simTime;
+                double orientationTime = previous?.timeOfLastOrientationValidity ?? clock.simTime;
+                approximator.setLocation(previous?.locationAtTimeOfValidity ?? lastSetWorldPosition, locationTime);
+                approximator.setVelocity(previous?.velocityAtTimeOfValidity ?? lastSetVelocity, locationTime);
                 approximator.setAcceleration(lastSetAcceleration, locationTime);
-                approximator.setOrientation(tmp?.orientationAtTimeOfValidity ?? lastSetworldOrientation, orientationTime);
+                approximator.setOrientation(previous?.orientationAtTimeOfValidity ?? lastSetworldOrientation, orientationTime);
                 approximator.setRotationalVelocity(lastSetRotationalVelocity, orientationTime);
             }
             else

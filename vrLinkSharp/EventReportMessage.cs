@@ -76,12 +76,12 @@ public class EventReportMessage : Message
         writer.Write(mySenderId);
         writer.Write(myReceiverId);
         writer.Write((Int32)(myEventType));
-        writer.Write((Int32)(myFixedData.Count));
+        writer.Write(myFixedData.Count);
         for (int i = 0; i < myFixedData.Count; ++i)
         {
             myFixedData[i].serialize(ref writer);
         }
-        writer.Write((Int32)(myVariableData.Count));
+        writer.Write(myVariableData.Count);
         for (int i = 0; i < myVariableData.Count; ++i)
         {
             myVariableData[i].serialize(ref writer);
@@ -95,7 +95,7 @@ public class EventReportMessage : Message
         myReceiverId = reader.ReadString();
         myEventType = (EventType)(reader.ReadInt32());
         {
-            int size = (Int32)(reader.ReadInt32());
+            int size = reader.ReadInt32();
             for(int i = 0; i < size; ++i)
             {
                 FixedData temp = new FixedData();
@@ -104,7 +104,7 @@ public class EventReportMessage : Message
             }
         }
         {
-            int size = (Int32)(reader.ReadInt32());
+            int size = reader.ReadInt32();
             for (int i = 0; i < size; ++i)
             {
                 VariableData temp = new VariableData();

@@ -45,7 +45,7 @@ namespace lorsaRen
 
             // Add in handler for messages coming in from the communication network.
             myMessageCallback = new MessageInterface.MessageHandler(dispatchMessage);
-            myMessageInterface.messageDispatch += new MessageInterface.MessageHandler(myMessageCallback);
+            myMessageInterface.messageDispatch += myMessageCallback;
 
             // I don't want the ExerciseConnection to dispatch to generallized handlers
             // for these messages, it should do its own thing with them.
@@ -206,9 +206,9 @@ namespace lorsaRen
          */
         public void dispatchMessage(ref Message m)
         {
-            if (myMessageHandlers.TryGetValue(m.name, out MessageDelegate expr))
+            if (myMessageHandlers.TryGetValue(m.name, out MessageDelegate handler))
             {
-                expr(m);
+                handler(m);
             }
         }
 
@@ -219,33 +219,33 @@ namespace lorsaRen
         public void handleUniDiscoveredMessage(Message msg)
         {
             UniversalHlaObjDiscoveryMessage m = msg as UniversalHlaObjDiscoveryMessage;
-            if (myUniDiscoveredHandlers.TryGetValue(m.objClass, out MessageDelegate expr))
+            if (myUniDiscoveredHandlers.TryGetValue(m.objClass, out MessageDelegate handler))
             {
-                expr(m);
+                handler(m);
             }
         }
         public void handleUniRemovedMessage(Message msg)
         {
             UniversalHlaObjRemovedMessage m = msg as UniversalHlaObjRemovedMessage;
-            if (myUniRemovedHandlers.TryGetValue(m.objClass, out MessageDelegate expr))
+            if (myUniRemovedHandlers.TryGetValue(m.objClass, out MessageDelegate handler))
             {
-                expr(m);
+                handler(m);
             }
         }
         public void handleUniUpdatedMessage(Message msg)
         {
             UniversalHlaObjStateMessage m = msg as UniversalHlaObjStateMessage;
-            if (myUniUpdatedHandlers.TryGetValue(m.objClass, out MessageDelegate expr))
+            if (myUniUpdatedHandlers.TryGetValue(m.objClass, out MessageDelegate handler))
             {
-                expr(m);
+                handler(m);
             }
         }
         public void handleUniInteractionMessage(Message msg)
         {
             UniversalHlaInteractionMessage m = msg as UniversalHlaInteractionMessage;
-            if (myUniInteractionHandlers.TryGetValue(m.objClass, out MessageDelegate expr))
+            if (myUniInteractionHandlers.TryGetValue(m.objClass, out MessageDelegate handler))
             {
-                expr(m);
+                handler(m);
             }
         }
 

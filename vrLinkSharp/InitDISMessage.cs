@@ -41,10 +41,10 @@ public class InitDISMessage : Message
         messageSize += 4;
         messageSize += 4;
         messageSize += 4;
-        for(int i1 = 0; i1 < myMulticastAddresses.Count; ++i1)
+        for(int i = 0; i < myMulticastAddresses.Count; ++i)
         {
-        messageSize += (System.Text.Encoding.Unicode.GetByteCount(myMulticastAddresses[i1]) < 128? 1 : 2);
-        messageSize += System.Text.Encoding.Unicode.GetByteCount(myMulticastAddresses[i1]);
+        messageSize += (System.Text.Encoding.Unicode.GetByteCount(myMulticastAddresses[i]) < 128? 1 : 2);
+        messageSize += System.Text.Encoding.Unicode.GetByteCount(myMulticastAddresses[i]);
         }
         messageSize += (System.Text.Encoding.Unicode.GetByteCount(mySubnetMask) < 128? 1 : 2);
         messageSize += System.Text.Encoding.Unicode.GetByteCount(mySubnetMask);
@@ -66,9 +66,9 @@ public class InitDISMessage : Message
         writer.Write(myApplication);
         writer.Write(myDisVersion);
         writer.Write(myMulticastAddresses.Count);
-        for(int i1 = 0; i1 < myMulticastAddresses.Count; ++i1)
+        for(int i = 0; i < myMulticastAddresses.Count; ++i)
         {
-            writer.Write(myMulticastAddresses[i1]);
+            writer.Write(myMulticastAddresses[i]);
         }
         writer.Write(mySubnetMask);
         writer.Write(myUseAbsoluteTimestamps);
@@ -87,12 +87,10 @@ public class InitDISMessage : Message
         mySite = reader.ReadInt32();
         myApplication = reader.ReadInt32();
         myDisVersion = reader.ReadInt32();
-        int count3 = reader.ReadInt32();
-        for(int i3 = 0; i3 < count3; ++i3)
+        int count = reader.ReadInt32();
+        for(int i = 0; i < count; ++i)
         {
-            string inValue3;
-            inValue3 = reader.ReadString();
-            myMulticastAddresses.Add(inValue3);
+            myMulticastAddresses.Add(reader.ReadString());
         }
         mySubnetMask = reader.ReadString();
         myUseAbsoluteTimestamps = reader.ReadBoolean();

@@ -17,7 +17,7 @@ namespace lorsaRen
             setAttribute("hostGlobalIdentifier", "");
             setAttribute("hostEntityIdentifier", "");
             setAttribute("receiverState", ReceiverState.OFF);
-            setAttribute("power", (float)0.0f);
+            setAttribute("power", 0.0f);
             setAttribute("transmitterEntityId", "");
             setAttribute("transmitterRadioId", (UInt16)0);
         }

@@ -215,7 +215,7 @@ namespace lorsaRen
 
             public string hostGlobalIdentifier { get; set; }
 
-            #region MyRegion
+            #region equality
 
             /// <summary>
             /// override to return whether two (receiver number, application/host id) pairs

@@ -222,7 +222,7 @@ namespace lorsaRen
 
             public string hostGlobalIdentifier { get; set; }
 
-            #region MyRegion
+            #region equality
 
             /// <summary>
             /// override to return whether two (Transmitter number, application/host id) pairs
