@@ -30,7 +30,7 @@ namespace DISSpy
 
         private void OnKeyPress(object sender, KeyPressEventArgs e)
         {
-            ImGui.GetIO().AddInputCharacter((uint)e.KeyChar);
+            ImGui.GetIO().AddInputCharacter(e.KeyChar);
         }
 
         /// <summary>
