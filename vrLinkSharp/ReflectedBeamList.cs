@@ -129,8 +129,8 @@ namespace lorsaRen
 
         internal void handleBeamRemovedMessage(Message m)
         {
-            BeamRemovedMessage asm = m as BeamRemovedMessage;
-            BeamIdentifier bid = new BeamIdentifier(asm.hostGlobalIdentifier, (byte)asm.embeddedIndex, asm.beamIdNumber);
+            BeamRemovedMessage brm = m as BeamRemovedMessage;
+            BeamIdentifier bid = new BeamIdentifier(brm.hostGlobalIdentifier, (byte)brm.embeddedIndex, brm.beamIdNumber);
             ReflectedBeam b = null;
             if (myBeams.TryGetValue(bid, out b))
             {

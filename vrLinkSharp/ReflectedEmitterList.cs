@@ -76,11 +76,11 @@ namespace lorsaRen
         #region Public Methods 
         public ReflectedEmitter findEmitter(string hostGlobalIdentifier, byte emitterNumber)
         {
-            ReflectedEmitter esm = null;
+            ReflectedEmitter e = null;
             EmitterIdentifier eid = new EmitterIdentifier(hostGlobalIdentifier, emitterNumber);
-            if (myEmitters.TryGetValue(eid, out esm))
+            if (myEmitters.TryGetValue(eid, out e))
             {
-                return esm;
+                return e;
             }
             return null;
         }
@@ -126,8 +126,8 @@ namespace lorsaRen
 
         internal void handleEmitterRemovedMessage(Message m)
         {
-            EmitterRemovedMessage esm = m as EmitterRemovedMessage;
-            EmitterIdentifier eid = new EmitterIdentifier(esm.hostGlobalIdentifier, (byte)esm.embeddedIndex);
+            EmitterRemovedMessage erm = m as EmitterRemovedMessage;
+            EmitterIdentifier eid = new EmitterIdentifier(erm.hostGlobalIdentifier, (byte)erm.embeddedIndex);
             ReflectedEmitter e = null;
             if (myEmitters.TryGetValue(eid, out e))
             {

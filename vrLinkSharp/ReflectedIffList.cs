@@ -9,7 +9,7 @@ namespace lorsaRen
         /// <summary>
         /// Callback prototype for when a new IFF system is added to the list.  
         /// </summary>
-        public delegate void IffDiscoveredCallback(ReflectedIff emm);
+        public delegate void IffDiscoveredCallback(ReflectedIff iff);
         /// <summary>
         /// Event for when a new IFF system is added to the list.  This event is called once when the IFF system passes the 
         /// discoveryCondition 'test'
@@ -18,7 +18,7 @@ namespace lorsaRen
         /// <summary>
         /// callback prototype for when an IFF system is removed from the list.  
         /// </summary>
-        public delegate void IffRemovedCallback(ReflectedIff emm);
+        public delegate void IffRemovedCallback(ReflectedIff iff);
         /// <summary>
         /// event for when an IFF system is removed from the list.  This is called when the IFF removed message 
         /// is received.
@@ -31,7 +31,7 @@ namespace lorsaRen
         /// to apply the discoveryCallback method.    This will be used to check whether the newly discovered
         /// IFF system will be added to the list.  Default is true.
         /// </summary>
-        public delegate bool DiscoveryCondition(ReflectedIff emm);
+        public delegate bool DiscoveryCondition(ReflectedIff iff);
         /// <summary>
         /// This is the condition that the user can provide in order to affect how me manage when the 
         /// callback method is applied.  This will be called before the 'IffDiscoveredEvent' event. 
@@ -107,16 +107,16 @@ namespace lorsaRen
 
         internal void handleIffDiscoveredMessage(Message m)
         {
-            IffDiscoveryMessage iff = m as IffDiscoveryMessage;
-            ReflectedIff eiff = new ReflectedIff(iff.hostGlobalIdentifier, (byte)iff.embeddedIndex, (IffStateMessage.SystemType)iff.systemType);
-            IffIdentifier iid = new IffIdentifier(iff.hostGlobalIdentifier, iff.embeddedIndex);
-            myUnprocessedIffs[iid] = eiff;
+            IffDiscoveryMessage idm = m as IffDiscoveryMessage;
+            ReflectedIff iff = new ReflectedIff(idm.hostGlobalIdentifier, (byte)idm.embeddedIndex, (IffStateMessage.SystemType)idm.systemType);
+            IffIdentifier iid = new IffIdentifier(idm.hostGlobalIdentifier, idm.embeddedIndex);
+            myUnprocessedIffs[iid] = iff;
         }
 
         internal void handleIffRemovedMessage(Message m)
         {
-            IffRemovedMessage esm = m as IffRemovedMessage;
-            IffIdentifier iid = new IffIdentifier(esm.hostGlobalIdentifier, esm.embeddedIndex);
+            IffRemovedMessage irm = m as IffRemovedMessage;
+            IffIdentifier iid = new IffIdentifier(irm.hostGlobalIdentifier, irm.embeddedIndex);
             ReflectedIff e = null;
             if (myIffs.TryGetValue(iid, out e))
             {
@@ -132,12 +132,12 @@ namespace lorsaRen
 
         internal void handleIffUpdatedMessage(Message m)
         {
-            CustomIffStateMessage esm = m as CustomIffStateMessage;
-            IffIdentifier iid = new IffIdentifier(esm.hostGlobalIdentifier, esm.embeddedIndex);
+            CustomIffStateMessage ism = m as CustomIffStateMessage;
+            IffIdentifier iid = new IffIdentifier(ism.hostGlobalIdentifier, ism.embeddedIndex);
             ReflectedIff e = null;
             if(myIffs.TryGetValue(iid, out e))
             {
-                e.update(esm);
+                e.update(ism);
             }
             else
             {
@@ -147,32 +147,32 @@ namespace lorsaRen
                 }
                 else
                 {
-                    e = new ReflectedIff(esm.hostGlobalIdentifier, (byte)esm.embeddedIndex, esm.systemType);
+                    e = new ReflectedIff(ism.hostGlobalIdentifier, (byte)ism.embeddedIndex, ism.systemType);
                 }
 
-                e.update(esm);
+                e.update(ism);
          
                 discoverIff(e);
               
             }
         }
 
-        internal void discoverIff(ReflectedIff emm)
+        internal void discoverIff(ReflectedIff iff)
         {
-            IffIdentifier iid = new IffIdentifier(emm.isr.hostGlobalIdentifier, emm.isr.systemDesignator);
+            IffIdentifier iid = new IffIdentifier(iff.isr.hostGlobalIdentifier, iff.isr.systemDesignator);
             bool candidateIsValid = false;
             if (this.discoveryCondition == null)
                 candidateIsValid = true;
             else
-                candidateIsValid = discoveryCondition(emm);
+                candidateIsValid = discoveryCondition(iff);
       
             if (candidateIsValid)
             {
-                myIffs[iid] = emm;
+                myIffs[iid] = iff;
                 if (myUnprocessedIffs.ContainsKey(iid))
                     myUnprocessedIffs.Remove(iid);
                 if (IffDiscoveredEvent != null)
-                    IffDiscoveredEvent(emm);
+                    IffDiscoveredEvent(iff);
             }
         }
         #endregion

@@ -100,9 +100,9 @@ namespace lorsaRen
 
         internal void handleReceiverRemovedMessage(Message m)
         {
-            ReceiverRemovedMessage erm = m as ReceiverRemovedMessage;
+            ReceiverRemovedMessage rrm = m as ReceiverRemovedMessage;
 
-            ReceiverIdentifier rId = new ReceiverIdentifier(erm.hostGlobalIdentifier, erm.embeddedIndex);
+            ReceiverIdentifier rId = new ReceiverIdentifier(rrm.hostGlobalIdentifier, rrm.embeddedIndex);
             ReflectedReceiver recvr = null;
 
             if (myReceivers.TryGetValue(rId, out recvr))

@@ -107,20 +107,20 @@ namespace lorsaRen
 
         internal void handleTransmitterRemovedMessage(Message m)
         {
-            TransmitterRemovedMessage erm = m as TransmitterRemovedMessage;
+            TransmitterRemovedMessage trm = m as TransmitterRemovedMessage;
 
-            TransmitterIdentifier tId = new TransmitterIdentifier(erm.hostGlobalIdentifier, erm.embeddedIndex);
-            ReflectedTransmitter ent = null;
+            TransmitterIdentifier tId = new TransmitterIdentifier(trm.hostGlobalIdentifier, trm.embeddedIndex);
+            ReflectedTransmitter tran = null;
 
-            if (myTransmitters.TryGetValue(tId, out ent))
+            if (myTransmitters.TryGetValue(tId, out tran))
             {
                 if (entityRemoved != null)
                 {
-                    entityRemoved(ent);
+                    entityRemoved(tran);
                 }
                 myTransmitters.Remove(tId);
             }
-            if (myUnprocessedTransmitters.TryGetValue(tId, out ent))
+            if (myUnprocessedTransmitters.TryGetValue(tId, out tran))
             {
                 myUnprocessedTransmitters.Remove(tId);
             }
@@ -131,16 +131,16 @@ namespace lorsaRen
 
         internal void handleTransmitterUpdatedMessage(Message m)
         {
-            TransmitterStateMessage esm = m as TransmitterStateMessage;
+            TransmitterStateMessage tsm = m as TransmitterStateMessage;
 
             // see if we have an info tran for update:
 
             ReflectedTransmitter tran = null;
-            TransmitterIdentifier tId = new TransmitterIdentifier(esm.hostGlobalIdentifier, esm.embeddedIndex);
+            TransmitterIdentifier tId = new TransmitterIdentifier(tsm.hostGlobalIdentifier, tsm.embeddedIndex);
             if (myTransmitters.TryGetValue(tId, out tran))
             {
                 // update info block data
-                tran.update(esm);
+                tran.update(tsm);
                 return;
             }
 
@@ -154,11 +154,11 @@ namespace lorsaRen
             else
             {
                 // otherwise create a record
-                tran = new ReflectedTransmitter(esm.hostGlobalIdentifier, esm.embeddedIndex);
+                tran = new ReflectedTransmitter(tsm.hostGlobalIdentifier, tsm.embeddedIndex);
             }
 
             // store the update
-            tran.update(esm);
+            tran.update(tsm);
 
             // finally see if we should add it to the Transmitter list
             discoverTransmitter(tran);
