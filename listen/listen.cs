@@ -149,15 +149,15 @@ namespace listen_Sharp {
           re.esr.printDataToConsole();
           Console.WriteLine("timeStamp: " + re.esr.timeStamp);
         }
-        foreach (ReflectedTransmitter re in transmitterCache.transmitters) {
-          Console.WriteLine("transmitter: " + re.esr.ToString());
-          TransmitterStateRepository esr = re.esr;
-          Console.WriteLine("SysType: {0} ", esr.modulationType.mySystem);
-          Console.WriteLine("Params Count: {0} ", esr.modulationParameters.Count);
-          Console.WriteLine("Transmitter embeddedIndex:" + esr.radioId + ".");
-          Console.WriteLine("Transmitter entityId:" + esr.hostEntityIdentifier + ".");
-          Console.WriteLine("Transmitter globalId:" + esr.hostGlobalIdentifier + ".");
-          List<byte> mbl = esr.modulationParameters;
+        foreach (ReflectedTransmitter rt in transmitterCache.transmitters) {
+          Console.WriteLine("transmitter: " + rt.esr.ToString());
+          TransmitterStateRepository tsr = rt.esr;
+          Console.WriteLine("SysType: {0} ", tsr.modulationType.mySystem);
+          Console.WriteLine("Params Count: {0} ", tsr.modulationParameters.Count);
+          Console.WriteLine("Transmitter embeddedIndex:" + tsr.radioId + ".");
+          Console.WriteLine("Transmitter entityId:" + tsr.hostEntityIdentifier + ".");
+          Console.WriteLine("Transmitter globalId:" + tsr.hostGlobalIdentifier + ".");
+          List<byte> mbl = tsr.modulationParameters;
           if (mbl.Count >= 12) {
             byte[] bl = mbl.ToArray();
             int i = 0;
